@@ -62,7 +62,7 @@ public class ClippingPanel : CustomObject
 	ClippingPanel(int x, int y, int width, int height, bool bYScroll = true)
 	{
 		setObject("ClipPanel");
-		cPanel = (exSoftClip)this.GetComponent("exSoftClip");
+		cPanel = GetComponent<exSoftClip>();
 		this.x = x;
 		this.y = y;
 		w = width;

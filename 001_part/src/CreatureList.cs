@@ -196,8 +196,8 @@ public class CreatureList {
 	{
 		if (c != null) {
 			// Units move left 2 px and down 1 px for each step of posInLane from the lane origin.
-			p.x = ((Lane)stage.lane [c.lane]).pos.x + 60 - (c.posInLane << 1);
-			p.y = ((Lane)stage.lane [c.lane]).pos.y + 8 + c.posInLane;
+			p.x = ((BattleLane)stage.lane [c.lane]).pos.x + 60 - (c.posInLane << 1);
+			p.y = ((BattleLane)stage.lane [c.lane]).pos.y + 8 + c.posInLane;
 		}
 
 		return p;
@@ -641,7 +641,7 @@ public class CreatureList {
 						// back, so values after stacked or changed auras may not return exactly to
 						// their base.
 						if (((Creature)list [i]).ability.type == Global.ABILITY_ATTACKER) {
-							((Lane)stage.lane [((Creature)list [i]).lane]).addAP [((Creature)list [i]).side] -= ((Creature)list [i]).ability.var2;
+							((BattleLane)stage.lane [((Creature)list [i]).lane]).addAP [((Creature)list [i]).side] -= ((Creature)list [i]).ability.var2;
 							for (int j=0; j<num; j++) {
 								if (((Creature)list [j]) != null && ((Creature)list [j]).lane == ((Creature)list [i]).lane && ((Creature)list [j]).side == ((Creature)list [i]).side) {
 									((Creature)list [j]).maxAP = ((Creature)list [j]).maxAP - ((Creature)list [j]).oriAP * ((Creature)list [i]).ability.var2 / 100;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using OpenGL;
-using exCommon;
-using SG;
 using SmoothMoves;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using OpenGL;
-using exCommon;
-using SG;
 
 /// <summary>
 /// Game-over choice popup: restart sends scene 200, go to menu sends scene 210.

@@ -1,7 +1,4 @@
 using UnityEngine;
-using OpenGL;
-using exCommon;
-using SG;
 
 /// <summary>
 /// Result screen showing score, money and experience, and marking a new best score.

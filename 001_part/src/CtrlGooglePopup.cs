@@ -1,7 +1,4 @@
 using UnityEngine;
-using OpenGL;
-using exCommon;
-using SG;
 
 /// <summary>
 /// Online play popup: matching sends scene 10, invitations 11, close 999.

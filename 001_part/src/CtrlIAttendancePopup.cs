@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using OpenGL;
-using exCommon;
-using SG;
 
 /// <summary>
 /// Daily attendance popup: one check mark per day reached, with the current day's mark pulsing.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using OpenGL;
-using exCommon;
-using SG;
 
 /// <summary>
 /// Name entry screen: tapping the box sends id 20, OK sends 999, and an empty name shows an error

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using OpenGL;
-using exCommon;
-using SG;
 
 /// <summary>
 /// Name change popup: the box sends 20, OK 999, the X button 980.

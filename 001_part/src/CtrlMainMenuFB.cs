@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ex2D;
-using ex2D.detail;
 
 public class CtrlMainMenuFB : CtrlMainMenu
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using ex2D;
-using ex2D.detail;
-using SpriteMotion;
 
 /// <summary>
 /// Options screen. Button presses set nNotificationID, and procBtnNotification handles it once per

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// End-of-match popup. It shows the win or loss, the tier image, the RP change and the bet gold,

@@ -1,13 +1,7 @@
 using System;
-using Com.GardavioStudio.Cordova.Plugin;
 using UnityEngine;
 
-using exSystem;
-using exPlane;
-using exSingleton;
-using Data;
 
-using Packet;
 
 /// <summary>
 /// Battle scene driven by nShot: 0 starts the ready motion, 1 plays it with the stage paused, 2 is

@@ -323,7 +323,7 @@ public class CtrlSkillList : CtrlScene
 				}
 				if( DataInfo.getInstance.pMyEquipSkill[i] != null)
 				{
-					DataInfo.getInstance.pMyEquipSkill[i].drawIcon(nStartXpos+nGap*i, nStartYpos);
+					DataInfo.getInstance.pMyEquipSkill[i].drawIcon(nStartXpos+nGap*i, nStartYpos, null);
 				}
 			}
 		}

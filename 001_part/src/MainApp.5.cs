@@ -1,7 +1,6 @@
 using UnityEngine;
 
 #if !NOHTTP
-	using ex2D;
 #endif
 
 public partial class MainApp : MainBase {

@@ -76,7 +76,7 @@ public partial class MainApp : MainBase
 		case 850:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(59);
+			callState(59, false);
 			break;
 		case 99900:
 			closelaterNetworkIn2();
@@ -291,17 +291,17 @@ public partial class MainApp : MainBase
 		case 215:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 216:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 217:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 230:
 			nScene = 1;
@@ -322,7 +322,7 @@ public partial class MainApp : MainBase
 		case 250:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 110:
 			nScene = 1;
@@ -643,17 +643,17 @@ public partial class MainApp : MainBase
 		case 215:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 216:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 217:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 230:
 			nScene = 1;
@@ -674,7 +674,7 @@ public partial class MainApp : MainBase
 		case 250:
 			nScene = 1;
 			setBackGroundImage(32, "loading_bg").draw().setZ(150f);
-			callState(58);
+			callState(58, false);
 			break;
 		case 660:
 			nScene = 1;

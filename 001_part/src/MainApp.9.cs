@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using TStore.Purchasing;
-using TStore.Iap.v1x.Vo;
 
 public partial class MainApp : MainBase
 {
@@ -22,6 +20,7 @@ public partial class MainApp : MainBase
 
 	public enum JOB
 	{
+		NONE = -1,
 		IDLE,
 		IDLE_1SEC,
 		CONNECT,

@@ -6,6 +6,7 @@ public partial class MainApp : MainBase
     public static string VERSION_NAME = "1.00.14";
     public static string VERSION_CODE = "20150612";
     public bool bElrotorTest;
+    public bool bKikoTest = false;
     public static System.Text.StringBuilder strFontNameBuilder = new System.Text.StringBuilder(string.Empty);
     public static System.Text.StringBuilder strURL = new System.Text.StringBuilder(string.Empty);
     public static System.Text.StringBuilder strRecordBuilder = new System.Text.StringBuilder(string.Empty);
@@ -198,26 +199,6 @@ public partial class MainApp : MainBase
 
     static csNetwork.typeFindMatch fmcon = new csNetwork.typeFindMatch();
     public static System.Collections.Queue MainJob = new System.Collections.Queue();
-
-    public enum JOB
-    {
-        IDLE, CLEAR, CONNECT, CONNECT_FAIL, CONNECTING,
-        DISCONNECT,
-
-        HANDSHAKE, AFTER_HANDSHAKE, IDLE_1SEC,
-
-        START_GAME,
-
-        FIND_MATCH,
-        RE_FIND_MATCH,
-        FIND_MATCH_FAIL,
-        MOVE_GAME_PAGE,
-
-        SERVER_MSG,
-        SERVER_UPDATE,
-
-        SHOW_INAPPS
-    }
 
     public static System.Collections.Queue ShortMsgQue = new System.Collections.Queue();
 
@@ -639,7 +620,7 @@ public partial class MainApp : MainBase
             case ASP.UpdateInfo:				
 				parseInfo(src);
                 break;
-            case ASP.HitackDataUpdateInfo:
+            case ASP.MimerenDataUpdateInfo:
                 parseHiTackInfo(src);
                 break;
             case ASP.GooglePurchase:

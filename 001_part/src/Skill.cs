@@ -2447,7 +2447,7 @@ public class Skill
 				if (creature != null)
 				{
 					POS pos = stage.mobList.getPosInScreen(creature);
-					stage.es.add(2, pos.x, pos.y, -1);
+					stage.es.add(2, pos.x, pos.y, -1, null);
 				}
 				setTimer();
 				if (side == Creature.PLAYER)
@@ -2490,7 +2490,7 @@ public class Skill
 				{
 					creature.posInLane = sOffset;
 					POS pos = stage.mobList.getPosInScreen(creature);
-					stage.es.add(2, pos.x, pos.y, -1);
+					stage.es.add(2, pos.x, pos.y, -1, null);
 					if (index == 47)
 					{
 						// Creatures from skill 47 are given side 2.
@@ -2622,11 +2622,11 @@ public class Skill
 				// -1 aims at the enemy base. Any other negative value aims at the player base.
 				if (sSide == -1)
 				{
-					effect = stage.es.add(var1, stage.enemyPos.x, stage.enemyPos.y, var2);
+					effect = stage.es.add(var1, stage.enemyPos.x, stage.enemyPos.y, var2, null);
 				}
 				else
 				{
-					effect = stage.es.add(var1, stage.playerPos.x, stage.playerPos.y, var2);
+					effect = stage.es.add(var1, stage.playerPos.x, stage.playerPos.y, var2, null);
 				}
 				if (effect != null)
 				{
@@ -2664,11 +2664,11 @@ public class Skill
 						{
 							if (side == Creature.ENEMY)
 							{
-								effect = stage.es.add(5, stage.enemyPos.x, stage.enemyPos.y, -var2);
+								effect = stage.es.add(5, stage.enemyPos.x, stage.enemyPos.y, -var2, null);
 							}
 							else
 							{
-								effect = stage.es.add(5, stage.playerPos.x, stage.playerPos.y, -var2);
+								effect = stage.es.add(5, stage.playerPos.x, stage.playerPos.y, -var2, null);
 							}
 							if (effect != null)
 							{
@@ -2780,7 +2780,7 @@ public class Skill
 					// var2. The icon effect is placed 37 pixels further right for each kind.
 					Ctrl.theSoundMgr.play(6);
 					stage.playerStone[var2] += var3;
-					stage.es.add(65545, 13 + var2 * 37, 15, -1);
+					stage.es.add(65545, 13 + var2 * 37, 15, -1, null);
 				}
 				else
 				{

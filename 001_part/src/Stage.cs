@@ -1258,7 +1258,7 @@ public class Stage {
         // flash.
         if ((opponentState & 0x00000f00) == HITTING && !ai.isPause) {
             if ((opponentState & 0x000000ff) == 0) {
-                es.add(7, enemyPos.x, enemyPos.y, -1);
+                es.add(7, enemyPos.x, enemyPos.y, -1, null);
                 Ctrl.theSoundMgr.play(10);
             }
             imgOpponent.setZ(148);
@@ -1278,7 +1278,7 @@ public class Stage {
         }
         if ((playerState & 0x00000f00) == HITTING && !ai.isPause) {
             if ((playerState & 0x000000ff) == 0) {
-                es.add(7, (GameManager.cx - 148), GameManager.cy + 90, -1);
+                es.add(7, (GameManager.cx - 148), GameManager.cy + 90, -1, null);
                 Ctrl.theSoundMgr.play(10);
             }
             ++playerState;
@@ -1323,7 +1323,7 @@ public class Stage {
                     // held.
                     if (lane[i].timer.isNextFrame() && gameType != 4) {
                         popStone(3, i, 110, 36);
-                        es.add(9, lane[i].pos.x - 86, lane[i].pos.y + 30 - 0, -2);
+                        es.add(9, lane[i].pos.x - 86, lane[i].pos.y + 30 - 0, -2, null);
                     }
                 } else {
                     lane[i].timer = new Timer(INTERVAL_POPSTONE_IN_CENTER);
@@ -1447,7 +1447,7 @@ public class Stage {
                 stoneList[i] = null;
 
                 if (stone != null && es != null) {
-                    es.add(9, stone.x + 20, stone.y + 20, -1);
+                    es.add(9, stone.x + 20, stone.y + 20, -1, null);
                 }
                 return type;
             }
@@ -1470,7 +1470,7 @@ public class Stage {
                     }
                     stoneList[i] = null;
 
-                    es.add(9, stone.x + 20, stone.y + 20, -1);
+                    es.add(9, stone.x + 20, stone.y + 20, -1, null);
                     return type;
                 }
             }
@@ -1623,7 +1623,7 @@ public class Stage {
                     totStone += playerStone[j];
                 }
             } else if (type == 0x00000004) {
-                es.add((byte)100, popStonePOS.x, popStonePOS.y, 1);
+                es.add((byte)100, popStonePOS.x, popStonePOS.y, 1, null);
             }
         }
         return true;

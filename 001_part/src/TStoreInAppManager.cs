@@ -16,6 +16,7 @@ public class TStoreInAppManager : MonoBehaviour {
 	/// </summary>
 	public int  bpPort = 0;				//*** APLIB에서 요청하는 바이팩 PORT번호를 설정
 	public bool bElrotorTest = false;
+	public bool bKikoTest = false;
 	private static TStoreInAppManager _instance = null;
 	private static System.Object syncRoot		= new System.Object();
 
