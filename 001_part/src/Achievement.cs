@@ -84,6 +84,7 @@ public class Achievement
 
 public class AchievementInfo
 {
+    public const int GETMANA = 6;
     private static AchievementInfo instance = null;
     private static object syncRoot = new object();
     public Achievement[] pAchievement=new Achievement[10];

@@ -5,6 +5,12 @@ using UnityEngine;
 
 public class DataInfo
 {
+	// stone kinds, indexes into Stage.playerStone: 0 red, 1 green, 2 blue, 3 grey
+	public const int STONE_SILVER = 0;
+	public const int STONE_IRON = 1;
+	public const int STONE_BRONZE = 2;
+	public const int STONE_DIAMOND = 3;
+
 	public StringBuilder strRightString;
 	public StringBuilder strErrMsg;
 	public StringBuilder strErrSubject;

@@ -1,5 +1,15 @@
 public class Skill
 {
+	// type values of the skill table
+	public const int ONE_LANE = 0;
+	public const int STRUCTURE = 1;
+	public const int ONLY_CASTLE = 2;
+	public const int ALL_ENEMY = 3;
+	public const int ONLY_ENEMY = 4;
+	public const int RETURN = 6;
+	public const int MAGIC = 7;
+	public const int AUTO_GET = 10;
+
 	public byte[] stone = new byte[5];
 	public bool m_bUse;
 

@@ -69,6 +69,13 @@ public class Stage {
     public bool m_bDestroy = false;// Stage 내 객체를 모두 Destry 했는지
     public static int HITTING = 0x00000100;
     public static int CASTING = 0x00000200;
+    public const int STATE_NONE = 0;
+    // gameType values of the stageset records
+    public const int TYPE_DEFENCE = 0;
+    public const int TYPE_MOUNTAIN = 2;
+    public const int TYPE_BOSSATTACK = 4;
+    public const int TYPE_TIMEATTACK = 5;
+    public const int TYPE_SCORE = 6;
 
 
     public int randCounter;

@@ -1,0 +1,7 @@
+/// <summary>
+/// A screen or lane position.
+/// </summary>
+public class POS
+{
+	public int x, y;
+}

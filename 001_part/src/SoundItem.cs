@@ -1,0 +1,11 @@
+/// <summary>
+/// Sound ids by name.
+/// </summary>
+public class SoundItem
+{
+	public class Type
+	{
+		// The menu music, the same id CtrlMainMenu plays.
+		public const int IntroBg = 1;
+	}
+}

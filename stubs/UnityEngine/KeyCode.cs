@@ -1,0 +1,9 @@
+// Stands in for Unity's UnityEngine.KeyCode (only the keys the game reads).
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27
+	}
+}

@@ -1,0 +1,27 @@
+// Stands in for Unity's UnityEngine.Random: one shared generator that a seed restarts.
+namespace UnityEngine
+{
+	public class Random
+	{
+		static System.Random gen = new System.Random();
+		static int nSeed;
+
+		public static int seed
+		{
+			get { return nSeed; }
+			set { nSeed = value; gen = new System.Random(value); }
+		}
+
+		// max is excluded; an empty range gives min.
+		public static int Range(int min, int max)
+		{
+			if(max <= min) return min;
+			return gen.Next(min, max);
+		}
+
+		public static float Range(float min, float max)
+		{
+			return min + (float)gen.NextDouble() * (max - min);
+		}
+	}
+}

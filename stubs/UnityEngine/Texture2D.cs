@@ -1,0 +1,12 @@
+// Stands in for Unity's UnityEngine.Texture2D: a blank picture of a size.
+namespace UnityEngine
+{
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+	}
+}
