@@ -108,7 +108,7 @@ public class csNetwork
 		cbConnected = onConnected;
 		cbNotification = onNotification;
 		Disconnect();
-		host = "127.0.0.1";
+		host = "127.0.0.1";	// the address the game names is never used
 		string env = Environment.GetEnvironmentVariable("GAME_SERVER");
 		if (!string.IsNullOrEmpty(env)) {
 			int i = env.LastIndexOf(':');
@@ -119,9 +119,7 @@ public class csNetwork
 			}
 		}
 		TcpClient c = client = new TcpClient();
-		string h = host;
-		int p = port;
-		new Thread(() => Run(c, h, p)) { IsBackground = true }.Start();
+		new Thread(() => Run(c, host, port)) { IsBackground = true }.Start();
 	}
 
 	// The background side of one connection: connect, then read frames until it ends.

@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using SmoothMoves;
 using UnityEngine;
 
 namespace UnityHost
@@ -30,7 +31,7 @@ namespace UnityHost
 
 		// Set by Application.Quit.
 		public static bool Quit;
-		// True from Start until Run ends.
+		// True from Start until the game quits or Run ends.
 		public static bool Running;
 		// Exceptions thrown by the game's scripts (each is printed, and the frame goes on, as in Unity).
 		public static int Errors;
@@ -40,9 +41,6 @@ namespace UnityHost
 		// Clears the scene and loads scene `scene` (0 logo, 1 main game).
 		public static void Start(int scene = 0)
 		{
-			foreach(GameObject go in objects.ToArray()) {
-				if(go.transform.parent == null) UnityEngine.Object.Destroy(go);
-			}
 			lock(posted) posted.Clear();
 			Quit = false;
 			Running = true;
@@ -66,7 +64,7 @@ namespace UnityHost
 			}
 		}
 
-		// Runs `action` at the start of the next frame (any thread may post).
+		// Runs the action at the start of the next frame (any thread may post).
 		public static void Post(Action action)
 		{
 			lock(posted) posted.Add(action);
@@ -125,6 +123,7 @@ namespace UnityHost
 			}
 			frame++;
 			Time.time += Time.deltaTime;
+			if(Quit) Running = false;
 		}
 
 		static bool Runs(MonoBehaviour mb)
@@ -137,7 +136,7 @@ namespace UnityHost
 		public static void Run(Func<bool> beforeFrame)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
-			double last = 0;
+			double last = -1.0 / 30;
 			double next = 0;
 			while(!Quit && beforeFrame()) {
 				double now = clock.Elapsed.TotalSeconds;
@@ -195,11 +194,12 @@ namespace UnityHost
 			return true;
 		}
 
-		// What is shown now, front-most first: "sprite ATLAS/NAME X,Y" and "text "TEXT" X,Y", a
-		// line each, at the plane's position in virtual coordinates.
+		// What is shown now, front-most first, a line each at its position in virtual
+		// coordinates: "sprite ATLAS/NAME X,Y", "text "TEXT" X,Y" and, for a bone animation,
+		// "motion PREFAB X,Y". Planes off the screen or outside their soft clip are left out.
 		public static string ScreenText()
 		{
-			List<exPlane> shown = new List<exPlane>();
+			List<Component> shown = new List<Component>();
 			Dictionary<exPlane, exSoftClip> clips = new Dictionary<exPlane, exSoftClip>();
 			foreach(GameObject go in objects) {
 				if(!go.activeInHierarchy) continue;
@@ -208,43 +208,50 @@ namespace UnityHost
 					if(clip != null) {
 						foreach(exPlane p in clip.planes) clips[p] = clip;
 					}
-					else if((c is exSprite || c is exSpriteFont) && ((exPlane)c).enabled) {
-						shown.Add((exPlane)c);
+					else if(c is exSprite || c is exSpriteFont || c is BoneAnimation) {
+						if(((Behaviour)c).enabled) shown.Add(c);
 					}
 				}
 			}
 			List<KeyValuePair<Vector3, string>> lines = new List<KeyValuePair<Vector3, string>>();
-			foreach(exPlane p in shown) {
+			List<int> order = new List<int>();
+			foreach(Component c in shown) {
+				exPlane p = c as exPlane;
 				exSoftClip clip;
-				if(clips.TryGetValue(p, out clip) && !Inside(p, clip)) continue;
-				Vector3 w = p.transform.position;
-				string at = " " + (int)Math.Round(w.x + Screen.width / 2) + "," + (int)Math.Round(Screen.height / 2 - w.y);
-				exSprite s = p as exSprite;
-				string line = s != null
-					? "sprite " + s.atlasName + "/" + s.spriteName + at
-					: "text \"" + ((exSpriteFont)p).text.Replace("\n", "\\n") + "\"" + at;
+				if(p != null && !Inside(p, Vector3.zero, Screen.width, Screen.height)) continue;
+				if(p != null && clips.TryGetValue(p, out clip) && !Inside(p, clip.transform.position, clip.width, clip.height)) continue;
+				Vector3 w = c.transform.position;
+				string line = " " + (int)Math.Round(w.x + Screen.width / 2) + "," + (int)Math.Round(Screen.height / 2 - w.y);
+				if(c is exSprite) line = "sprite " + ((exSprite)c).atlasName + "/" + ((exSprite)c).spriteName + line;
+				else if(c is exSpriteFont) line = "text \"" + ((exSpriteFont)c).text.Replace("\n", "\\n") + "\"" + line;
+				else line = "motion " + c.gameObject.name.Replace("(Clone)", "") + line;
+				order.Add(lines.Count);
 				lines.Add(new KeyValuePair<Vector3, string>(w, line));
 			}
-			lines.Sort(delegate(KeyValuePair<Vector3, string> a, KeyValuePair<Vector3, string> b) {
-				if(a.Key.z != b.Key.z) return a.Key.z.CompareTo(b.Key.z);
-				if(a.Key.y != b.Key.y) return b.Key.y.CompareTo(a.Key.y);
-				return a.Key.x.CompareTo(b.Key.x);
+			// Nearest first, then top to bottom, left to right, then the order they were made.
+			order.Sort(delegate(int i, int j) {
+				Vector3 a = lines[i].Key;
+				Vector3 b = lines[j].Key;
+				if(a.z != b.z) return a.z.CompareTo(b.z);
+				if(a.y != b.y) return b.y.CompareTo(a.y);
+				if(a.x != b.x) return a.x.CompareTo(b.x);
+				return i.CompareTo(j);
 			});
 			StringBuilder sb = new StringBuilder();
-			foreach(KeyValuePair<Vector3, string> l in lines) sb.Append(l.Value).Append('\n');
+			foreach(int i in order) sb.Append(lines[i].Value).Append('\n');
 			return sb.ToString();
 		}
 
-		// Whether the plane's rectangle (from its anchor and size) meets the clip's rectangle.
-		static bool Inside(exPlane p, exSoftClip clip)
+		// Whether the plane's rectangle (from its anchor and size) meets the w x h rectangle
+		// centred on c (world coordinates).
+		static bool Inside(exPlane p, Vector3 c, float w, float h)
 		{
-			Vector3 c = clip.transform.position;
-			Vector3 w = p.transform.position;
+			Vector3 at = p.transform.position;
 			int a = (int)p.anchor;
-			float left = w.x - (a % 3) * p.width / 2;
-			float top = w.y + (a / 3) * p.height / 2;
-			return left <= c.x + clip.width / 2 && left + p.width >= c.x - clip.width / 2
-				&& top >= c.y - clip.height / 2 && top - p.height <= c.y + clip.height / 2;
+			float left = at.x - (a % 3) * p.width / 2;
+			float top = at.y + (a / 3) * p.height / 2;
+			return left <= c.x + w / 2 && left + p.width >= c.x - w / 2
+				&& top >= c.y - h / 2 && top - p.height <= c.y + h / 2;
 		}
 
 		internal static void Awake(Component c)

@@ -17,10 +17,5 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
-
-		public Color(float r, float g, float b)
-			: this(r, g, b, 1)
-		{
-		}
 	}
 }

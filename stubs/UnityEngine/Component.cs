@@ -8,10 +8,5 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 
 		public Animation animation { get { return gameObject.GetComponent<Animation>(); } }
-
-		public T GetComponent<T>() where T : Component
-		{
-			return gameObject.GetComponent<T>();
-		}
 	}
 }

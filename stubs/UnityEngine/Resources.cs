@@ -1,9 +1,10 @@
 // Stands in for Unity's UnityEngine.Resources: prefabs from the output's Resources/ folder.
-// Load(path) gives a template GameObject (not in the scene; Instantiate clones it). Its
-// components come from Resources/<path>.prefab, or else from the folder's _default.prefab: one
-// component a line, a type name (UnityEngine and plug-in types, or the game's own classes in the
-// assembly "Game") optionally followed by field=value pairs that set its public fields, e.g.
-// "SmoothMoves.BoneAnimation length=10 speed=10". With no file the template is blank.
+// Load(path) gives a template GameObject (not in the scene; Instantiate clones it) named by the
+// path less "Prefabs/" (e.g. "mob/3"). Its components come from Resources/<path>.prefab, or else
+// from the folder's _default.prefab: one component a line, a type name (UnityEngine and plug-in
+// types, or the game's own classes in the assembly "Game") optionally followed by field=value
+// pairs that set its public fields, e.g. "SmoothMoves.BoneAnimation length=12 speed=12". With no
+// file the template is blank.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +20,7 @@ namespace UnityEngine
 		{
 			GameObject go;
 			if(loaded.TryGetValue(path, out go)) return go;
-			go = new GameObject(Path.GetFileName(path), false);
+			go = new GameObject(path.StartsWith("Prefabs/") ? path.Substring(8) : path, false);
 			string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 			string file = Path.Combine(root, path + ".prefab");
 			if(!File.Exists(file)) file = Path.Combine(root, Path.GetDirectoryName(path), "_default.prefab");

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public enum iPhoneKeyboardType
 	{
-		Default = 0,
 		EmailAddress = 7
 	}
 }
