@@ -292,7 +292,7 @@ try{
 	public static int getCreatureAbility(int idx,int level)
 	{
 		mobScript.goOffset(idx);
-		for(int i=0;i<5;++i)
+		for(int i=0;i<6;++i)
 			mobScript.getByte2();//ID
 		mobScript.getByte1();	//이동성
 

@@ -1634,13 +1634,13 @@ public class CtrlShop : CtrlScene {
 				if (nNotificationID == 900) {
 					DataInfo.getInstance.setStructureType(nCastlePairIndex[0]);
 					MainApp.getInstance.UpdateHaveCharacter();
-					MainApp.getInstance.saveGameData();
+					MainApp.getInstance.saveConfiguration();
 					ChangeCharacter(false, false);
 				}
 				else if (nNotificationID == 910) {
 					DataInfo.getInstance.setStructureType(nCastlePairIndex[1]);
 					MainApp.getInstance.UpdateHaveCharacter();
-					MainApp.getInstance.saveGameData();
+					MainApp.getInstance.saveConfiguration();
 					ChangeCharacter(false, false);
 				}
 				else if (nNotificationID == 920) {

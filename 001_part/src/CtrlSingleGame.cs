@@ -1087,6 +1087,7 @@ public class CtrlSingleGame : CtrlScene
 						// Saved after WinDisplay so that both the star record and the mana stones
 						// are stored.
 						MainApp.getInstance.saveGameData();
+						MainApp.getInstance.saveConfiguration();
 					}
                 }
             }
@@ -1581,6 +1582,7 @@ public class CtrlSingleGame : CtrlScene
 						
 					} // if
 					MainApp.getInstance.saveGameData();
+					MainApp.getInstance.saveConfiguration();
 					if(mmr != null){
 						mmr.destroy();
 						mmr = null;

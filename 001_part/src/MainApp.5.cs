@@ -133,6 +133,7 @@ public partial class MainApp : MainBase {
 				
 					setBackGroundImage(32, "loading_bg", false).draw(3.0f, 0).setZ(150);
 					callState(1,true);
+					nScene = 0;
 					ReleaseMainData();
 					ctrlMainMenu2 = null;
 					ctrlSingleGame = null;

@@ -1029,6 +1029,10 @@ public partial class MainApp : MainBase
 			ShowWait(true);
 			TStoreInAppManager.Instance.GP_Login();
 			break;
+		case 9798:
+			nScene = 1;
+			SendAchievement();
+			break;
 		case 300:
 			nScene = 1;
 			break;

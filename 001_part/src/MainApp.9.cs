@@ -420,6 +420,7 @@ public partial class MainApp : MainBase
 					DataInfo.getInstance.pShopSkill[n].SetUpgrade( DataInfo.getInstance.getShopUpgradeSkill( n ) );
 					
 					saveConfiguration();
+					saveGameData();
 					
 					getInstance.UpdateUpgradeSKill();
 					DataInfo.getInstance.setShopButtonChange( true );
@@ -436,6 +437,7 @@ public partial class MainApp : MainBase
 				DataInfo.getInstance.pShopSkill[n2].SetUpgrade( DataInfo.getInstance.getShopUpgradeSkill( n2 ) );
 
 				saveConfiguration();
+				saveGameData();
 
 				getInstance.UpdateUpgradeSKill();
 				break;

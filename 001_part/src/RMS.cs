@@ -596,9 +596,8 @@ public class RMS
 		byte[] data = null;
 		if (strData != null)
 		{
-			len = strData.Length;
-			data = new byte[len];
-			Array.Copy(Encoding.Default.GetBytes(strData), 0, data, 0, strData.Length);
+			data = Encoding.Default.GetBytes(strData);
+			len = data.Length;
 		}
 		writeInt(len);
 		if (data != null && data.Length > 0)
