@@ -20,7 +20,7 @@ public class NetworkMatchTests
 				h.Tap(55 + 76 * n, 125);
 				h.Until(() => h.State == 56 && h.Scene == 1, 150);
 				h.Step(30);
-				if(h.Shows("\"Review\"")) { h.Tap(322, 420); h.Step(30); }
+				if(h.Until(() => h.Shows("\"Review\""), 45)) { h.Tap(322, 420); h.Step(30); }
 				h.Tap(740, 490);
 				h.Until(() => h.State == 20, 150);
 				h.Step(60);

@@ -8,23 +8,34 @@ public class SingleGameTests
 	internal static CtrlSingleGame Game { get { return Harness.App.ctrlSingleGame; } }
 
 	// Taps (x, y) until the game is in state `state` and settled.
-	static void Go(Harness h, int x, int y, int state)
+	internal static void Go(Harness h, int x, int y, int state)
 	{
 		int from = h.State;
 		Assert.True(h.Until(() => { if(h.State == from) h.Tap(x, y); return h.State == state && h.Scene == 1; }, 150), "not in state " + state + ":\n" + h.Screen);
 		h.Step(10);
 	}
 
-	// Main menu → world map → stage n's deck (its two tutorial pages turned) → the battle, running.
-	internal static void StartStage(Harness h, int n = 0)
+	// Main menu → world map → stage n's deck, its two tutorial pages turned.
+	internal static void ToDeck(Harness h, int n = 0)
 	{
 		h.ToMainMenu();
 		Go(h, 760, 380, 55);
 		h.Step(20);
 		Go(h, 55 + n % 13 * 76, 125 + n / 13 * 100, 56);
 		for(int i = 0; i < 3 && h.Shows("sprite 40/t"); i++) h.Tap(500, 200);
+	}
+
+	// The deck's start → the battle, running.
+	internal static void Start(Harness h)
+	{
 		Go(h, 740, 480, 20);
 		Assert.True(h.Until(() => Game != null && Game.nShot == 2, 150), "no battle");
+	}
+
+	internal static void StartStage(Harness h, int n = 0)
+	{
+		ToDeck(h, n);
+		Start(h);
 	}
 
 	// Taps every stone and coin on screen.
