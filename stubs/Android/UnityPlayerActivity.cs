@@ -11,9 +11,6 @@ public class UnityPlayerActivity
 {
 	public static UnityPlayerActivity current = new UnityPlayerActivity();
 
-	// Set only by tests: MakeMoney then answers that the item was paid for.
-	public static bool PaidAnswer = false;
-
 	public string clipboard = string.Empty;
 	private bool bGoogleLogin = false;
 	private bool bFBLogin = false;
@@ -26,8 +23,6 @@ public class UnityPlayerActivity
 		switch (method)
 		{
 		case "MakeMoney":
-			Answer("dighehsqjfdjTek", PaidAnswer ? a[0].ToString() : "-1");
-			break;
 		case "popPurchaseDlgWrapper":
 		case "sendItemAuthWrapper":
 		case "sendItemWholeAuthWrapper":

@@ -36,8 +36,6 @@ namespace UnityHost
 		// Exceptions thrown by the game's scripts (each is printed, and the frame goes on, as in Unity).
 		public static int Errors;
 
-		public static int Frame { get { return frame; } }
-
 		// Clears the scene and loads scene `scene` (0 logo, 1 main game).
 		public static void Start(int scene = 0)
 		{

@@ -14,8 +14,6 @@ public class exPlane : MonoBehaviour
 		MidCenter,
 		MidRight,
 		BotLeft,
-		BotCenter,
-		BotRight,
 		TL = TopLeft,
 		TC = TopCenter,
 		TR = TopRight,

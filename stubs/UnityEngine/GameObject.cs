@@ -12,11 +12,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		bool active = true;
 
-		public GameObject()
-			: this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 			: this(name, true)
 		{
@@ -76,14 +71,6 @@ namespace UnityEngine
 		{
 			foreach(Component c in components) {
 				if(c is T) return (T)c;
-			}
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			foreach(Component c in components) {
-				if(c.GetType().Name == type || c.GetType().FullName == type) return c;
 			}
 			return null;
 		}

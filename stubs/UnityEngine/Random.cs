@@ -4,12 +4,10 @@ namespace UnityEngine
 	public class Random
 	{
 		static System.Random gen = new System.Random();
-		static int nSeed;
 
 		public static int seed
 		{
-			get { return nSeed; }
-			set { nSeed = value; gen = new System.Random(value); }
+			set { gen = new System.Random(value); }
 		}
 
 		// max is excluded; an empty range gives min.
@@ -17,11 +15,6 @@ namespace UnityEngine
 		{
 			if(max <= min) return min;
 			return gen.Next(min, max);
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (float)gen.NextDouble() * (max - min);
 		}
 	}
 }

@@ -1,12 +1,7 @@
-// Stands in for Unity's UnityEngine.Texture2D: a blank picture of a size.
+// Stands in for Unity's UnityEngine.Texture2D: a blank picture.
 namespace UnityEngine
 {
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 }

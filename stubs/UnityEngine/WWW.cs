@@ -9,14 +9,12 @@ namespace UnityEngine
 	{
 		static HttpClient client = new HttpClient() { Timeout = TimeSpan.FromSeconds(20) };
 
-		public string url;
 		volatile bool finished;
 		string err;
 		byte[] data;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			Task.Run(async () => {
 				try {
 					data = await client.GetByteArrayAsync(url);
@@ -33,15 +31,10 @@ namespace UnityEngine
 		// null when the request succeeded (or is not done yet).
 		public string error { get { return finished ? err : null; } }
 
-		public string text
-		{
-			get { return finished && data != null ? System.Text.Encoding.UTF8.GetString(data) : ""; }
-		}
-
 		// The picture is not decoded: a blank texture once the bytes arrived.
 		public Texture2D texture
 		{
-			get { return finished && data != null ? new Texture2D(8, 8) : null; }
+			get { return finished && data != null ? new Texture2D() : null; }
 		}
 	}
 }
