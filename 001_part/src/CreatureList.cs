@@ -74,13 +74,13 @@ public class CreatureList {
 					}
 				}
 			} else if (((Creature)list [n]).ability.type == Global.ABILITY_DEFENDER) {
-				// Defender aura raises maxHP by the summoner's AP and raises current HP by the
-				// same amount, so damage already taken is kept.
+				// Defender aura raises maxHP by var2 percent of the base HP and raises current HP
+				// by the same amount, so damage already taken is kept.
 				int old = 0;
 				for (int i=0; i<n; i++) {
 					if (list [i] != null && ((Creature)list [i]).lane == ((Creature)list [n]).lane && ((Creature)list [i]).side == ((Creature)list [n]).side) {
 						old = ((Creature)list [i]).maxHP;
-						((Creature)list [i]).maxHP = ((Creature)list [i]).maxHP + ((Creature)list [n]).AP;
+						((Creature)list [i]).maxHP = ((Creature)list [i]).maxHP + ((Creature)list [i]).oriHP * ((Creature)list [n]).ability.var2 / 100;
 						((Creature)list [i]).HP = ((Creature)list [i]).HP + ((Creature)list [i]).maxHP - old;
 					}
 				}
@@ -660,7 +660,7 @@ public class CreatureList {
 						} else if (((Creature)list [i]).ability.type == Global.ABILITY_TOWER_SHOOTER) {
 							for (int j=0; j<num; j++) {
 								if (((Creature)list [j]) != null && ((Creature)list [j]).lane == ((Creature)list [i]).lane && ((Creature)list [j]).side == 1 - ((Creature)list [i]).side) {
-									((Creature)list [j]).range = ((Creature)list [j]).range * (100 - ((Creature)list [i]).ability.var2) / 100;
+									((Creature)list [j]).range = ((Creature)list [j]).range - ((Creature)list [j]).oriRG * ((Creature)list [i]).ability.var2 / 100;
 								}
 							}
 						} else if (((Creature)list [i]).ability.type == Global.ABILITY_FAST) {

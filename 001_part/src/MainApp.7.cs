@@ -881,7 +881,7 @@ public partial class MainApp : MainBase
 			// Order matters: skills are cleared and the cash is charged first, then the refund of
 			// spent stones is added, then the cached skill, slot and spend values are refreshed
 			// before saving.
-			DataInfo.getInstance.InitHaveSkill();
+			DataInfo.getInstance.InitHaveSkill(false);
 			DataInfo.getInstance.addCash(def.nSKillInitPrice * -1);
 			if (ctrlSkillTree != null)
 			{

@@ -1408,8 +1408,7 @@ public class Stage {
             if (stoneList[i] != null) {
                 stone = stoneList[i];
                 if (imgStone[i, stone.type] != null) {
-                    // Slots 0 to 2 hold coins, which fall 4 px per frame from y 100. Setting the
-                    // local to null does not remove the coin from stoneList.
+                    // Slots 0 to 2 hold coins, which fall 4 px per frame from y 100.
                     if (i < 3) {
                         if (stone.timer.getFrame() < 18) {
                             imgStone[i, stone.type].show();
@@ -1420,7 +1419,7 @@ public class Stage {
                         }
                         stone.y = stone.timer.getFrame() * 4 + 100;
                         if (stone.y > GameManager.ASH + 50) {
-                            stone = null;
+                            stoneList[i] = null;
                         }
                     } else {
                         if (stone.timer.getFrame() < 6) {

@@ -29,11 +29,11 @@ public class ItemTests
 			Assert.Equal(2, D.getHaveItem(0));
 
 			h.Tap(960, 20);
-			for(int k = 0; k < 10; k++) { System.IO.File.AppendAllText("/tmp/h1/dbg.txt", h.State + " " + h.Scene + " " + Harness.App.nPopupState + " " + SingleGameTests.Game.nNotificationID + "\n"); h.Step(); }
 			Assert.True(h.Until(() => h.Shows("Give up the game?"), 30), h.Screen);
 			h.Step(5);
 			h.Tap(400, 410);
-			Assert.True(h.Until(() => !st.gTimer.isPause(), 30), "not resumed " + h.State + " " + h.Scene + " " + Harness.App.nPopupState + "\n" + h.Screen);
+			Assert.True(h.Until(() => !st.gTimer.isPause(), 30), "not resumed");
+			h.Step(5);
 			h.Tap(960, 20);
 			Assert.True(h.Until(() => h.Shows("Give up the game?"), 30), h.Screen);
 			h.Step(5);
@@ -41,6 +41,28 @@ public class ItemTests
 			Harness.App.loadGameData();
 			Assert.Equal(2, D.getHaveItem(0));
 			Assert.Equal(0, D.getEquipItem(0));
+		}
+	}
+
+	// On the deck an equipped item's slot buys one more for 100 elroro; short of that, the "not
+	// enough" popup and nothing bought.
+	[Fact]
+	public void ItemBoughtOnTheDeckCostsItsPrice()
+	{
+		using(Harness h = new Harness()) {
+			SingleGameTests.ToDeck(h);
+			SingleGameTests.Go(h, 930, 250, 58);
+			h.Drag(300, 350, 400, 240);
+			SingleGameTests.Go(h, 760, 160, 56);
+			D.addElroro(150);
+			h.Tap(760, 300);
+			h.Step(5);
+			Assert.Equal(4, D.getHaveItem(0));
+			Assert.Equal(50, D.getElroro());
+			h.Tap(760, 300);
+			Assert.True(h.Until(() => h.Shows("Not enough mana stones"), 30), h.Screen);
+			Assert.Equal(4, D.getHaveItem(0));
+			Assert.Equal(50, D.getElroro());
 		}
 	}
 }

@@ -15,13 +15,13 @@ public class SingleGameTests
 		h.Step(10);
 	}
 
-	// Main menu → world map → stage n's deck, its two tutorial pages turned.
-	internal static void ToDeck(Harness h, int n = 0)
+	// Main menu → world map → stage 1's deck, its two tutorial pages turned.
+	internal static void ToDeck(Harness h)
 	{
 		h.ToMainMenu();
 		Go(h, 760, 380, 55);
 		h.Step(20);
-		Go(h, 55 + n % 13 * 76, 125 + n / 13 * 100, 56);
+		Go(h, 55, 125, 56);
 		for(int i = 0; i < 3 && h.Shows("sprite 40/t"); i++) h.Tap(500, 200);
 	}
 
@@ -32,9 +32,9 @@ public class SingleGameTests
 		Assert.True(h.Until(() => Game != null && Game.nShot == 2, 150), "no battle");
 	}
 
-	internal static void StartStage(Harness h, int n = 0)
+	internal static void StartStage(Harness h)
 	{
-		ToDeck(h, n);
+		ToDeck(h);
 		Start(h);
 	}
 
@@ -48,13 +48,19 @@ public class SingleGameTests
 
 	static long Elroro { get { return DataInfo.getInstance.getElroro(); } }
 
-	// Stage 1 won: three stars in time, 100 elroro a star, the stars saved, the next stage opened
-	// on the map; and the reward is in the save the game loads back.
+	// Skills are equipped on the deck by drag. Stage 1 won: three stars in time, 100 elroro a
+	// star, the stars saved, the next stage opened on the map; and the reward is in the save the
+	// game loads back.
 	[Fact]
 	public void StageWon()
 	{
 		using(Harness h = new Harness()) {
-			StartStage(h);
+			ToDeck(h);
+			h.Drag(180, 350, 180, 500);	// FireVolt out of the bar
+			Assert.Equal(-1, DataInfo.getInstance.getEquipSkillIndex(1));
+			h.Drag(60, 460, 180, 350);	// and back from the owned skills
+			Assert.Equal(11, DataInfo.getInstance.getEquipSkillIndex(1));
+			Start(h);
 			long before = Elroro;
 			for(int i = 0; i < 200 && Game.nShot == 2; i++) {
 				Collect(h);
@@ -107,6 +113,51 @@ public class SingleGameTests
 			Assert.Equal(-1, DataInfo.getInstance.stageClearValue[0, 1]);
 			Harness.App.loadConfiguration();
 			Assert.Equal(before + 5, Elroro);
+		}
+	}
+
+	// Coins fill slots 0-2 of the stone list. Three coins nobody taps fall off the screen
+	// (about 14 s); the next coin must still appear.
+	[Fact]
+	public void CoinsFallenOffScreenLeaveRoom()
+	{
+		using(Harness h = new Harness()) {
+			StartStage(h);
+			Stage st = Game.stage;
+			for(int i = 0; i < 3; i++) st.popStone(4, 0, -1, 0);	// as the coin timer does
+			Assert.True(h.Until(() => Array.TrueForAll(st.stoneList, s => s == null || s.type != 4 || s.y > 650), 600), "coins still falling");
+			st.popStone(4, 0, -1, 0);
+			h.Step();
+			Assert.Contains(st.stoneList, s => s != null && s.type == 4 && s.y < 600);
+		}
+	}
+
+	// Casts skill n (level 1) on lane 0 at offset (-1: the start) for side, as the game casts it.
+	static Creature Cast(Stage st, int n, int side, int offset)
+	{
+		Skill s = new Skill(n, 1);
+		s.setMMR();
+		Assert.True(s.castSkill(st, side, 0, offset, 0));
+		return st.mobList.getMob(st.mobList.getMobNum() - 1);
+	}
+
+	// Lane auras of units already in the lane are taken off again when the altar that gave them
+	// falls: the Altar of Protection's (Defender: more HP for a Militia of its side) and the
+	// Altar of Fog's (Tower shooter: less range for an enemy Militia).
+	[Fact]
+	public void LaneAurasRemovedAsAdded()
+	{
+		using(Harness h = new Harness()) {
+			StartStage(h);
+			Stage st = Game.stage;
+			Creature ally = Cast(st, 0, Creature.PLAYER, -1), foe = Cast(st, 0, Creature.ENEMY, -1);
+			Creature guard = Cast(st, 22, Creature.PLAYER, 130), fog = Cast(st, 32, Creature.PLAYER, 150);
+			Assert.True(ally.maxHP > ally.oriHP && foe.range < foe.oriRG, "no auras");
+			h.Step(10);
+			guard.HP = fog.HP = 0;
+			Assert.True(h.Until(() => { for(int i = 0; i < st.mobList.getMobNum(); i++) if(st.mobList.getMob(i) == guard || st.mobList.getMob(i) == fog) return false; return true; }, 150), "altars still standing");
+			Assert.Equal(ally.oriHP, ally.maxHP);
+			Assert.Equal(foe.oriRG, foe.range);
 		}
 	}
 }
