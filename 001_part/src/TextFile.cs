@@ -5,7 +5,8 @@ using System.Text;
 
 /// <summary>
 /// Text split into scenes: a line "#N a0 a1 ..." opens scene N with its numeric arguments, and
-/// the lines up to the next '#' line are its body. The popup texts (Resources/0.txt) and the
+/// the lines up to the next '#' line are its body; a body line that begins with '#' (a player's
+/// name, a mail) is written with one '#' more. The popup texts (Resources/0.txt) and the
 /// server's replies share this format. Arguments a scene does not have read as 0.
 /// </summary>
 public class TextFile
@@ -41,6 +42,10 @@ public class TextFile
 		sceneArgs.Clear();
 		nScene = -1;
 		for (int i = 0; i < lines.Length; i++) {
+			if (lines[i].StartsWith("##")) {
+				lines[i] = lines[i].Substring(1);
+				continue;
+			}
 			if (!lines[i].StartsWith("#"))
 				continue;
 			string[] f = lines[i].Substring(1).Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);

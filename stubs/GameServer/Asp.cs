@@ -1,7 +1,7 @@
 // Stand-in for the game's server: answers the *.asp requests the client sends over its
 // connection, from the stored accounts. Replies are in the client's TextFile format: a line
 // "#N a0 a1 ..." opens scene N with its numeric arguments, the lines up to the next '#' line
-// are its body. Scene 1 argument 0 is the reply kind (1 LogIn, 2 Report, 3 UpdateInfo,
+// are its body (a body line that begins with '#' gets one '#' more). Scene 1 argument 0 is the reply kind (1 LogIn, 2 Report, 3 UpdateInfo,
 // 6 RankInfo, 9 HitackDataUpdateInfo, 10 GooglePurchase, 11 MAIL, 117 Error).
 using System;
 using System.Collections.Generic;
@@ -290,7 +290,7 @@ namespace GameServer
 
 		static void Line(StringBuilder r, string s)
 		{
-			r.Append(s).Append('\n');
+			r.Append(s.StartsWith("#") ? "#" : "").Append(s).Append('\n');
 		}
 
 		static string Get(Dictionary<string, string> p, string k)
