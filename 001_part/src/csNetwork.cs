@@ -27,7 +27,7 @@ using System.Threading;
 ///     3 URL         int seq (0: pushed), string reply in TextFile format
 ///     4 MATCH       byte n (0 = no match, 2), n x {int RID, string Name, int RP, int Win}
 ///     5 TALK        int sender RID, byte ContentsType, the rest: the message
-///     6 LEFT        int RID of a player who left the room
+///     6 LEFT        int RID of a player whose connection to the game room dropped
 ///     7 SYSNOTIFY   int type, int param1
 ///     8 NOTICE      string
 /// A Talk message (typeNotify): int type, int param1..param5, int n, n x int item,

@@ -211,19 +211,26 @@ namespace GameServer
 				}
 			} else {
 				Game g = store.Games.Find(x => x.Id == gid);
-				if (g != null && g.Winner == 0 && (a.Rid == g.P1 || a.Rid == g.P2)) {
-					g.Winner = res > 0 ? g.P1 : g.P2;
-					Account w = store.ByRid(g.Winner), l = store.ByRid(g.Winner == g.P1 ? g.P2 : g.P1);
-					int d = Elo(w.Rp, l.Rp);
-					w.Win++;
-					w.Rp += d;
-					l.Lose++;
-					l.Rp = Math.Max(0, l.Rp - d);
-				}
+				if (g != null && (a.Rid == g.P1 || a.Rid == g.P2))
+					Result(g, res > 0 ? g.P1 : g.P2);
 				won = g != null && g.Winner == a.Rid;
 			}
 			Scene(r, 1, 2, 2, store.Ranked(false).IndexOf(a) + 1, won ? 1 : 0);
 			Scene(r, 2);
+		}
+
+		// Applies a game's result, once: RP moves by the Elo step, a win and a loss are counted.
+		public void Result(Game g, int winner)
+		{
+			if (g.Winner != 0)
+				return;
+			g.Winner = winner;
+			Account w = store.ByRid(winner), l = store.ByRid(winner == g.P1 ? g.P2 : g.P1);
+			int d = Elo(w.Rp, l.Rp);
+			w.Win++;
+			w.Rp += d;
+			l.Lose++;
+			l.Rp = Math.Max(0, l.Rp - d);
 		}
 
 		static int Elo(int win, int lose)

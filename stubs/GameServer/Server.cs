@@ -16,7 +16,7 @@
 //     3 URL         int seq (0: pushed, not asked for), string reply in TextFile format
 //     4 MATCH       byte n: 0 = no match, 2 = matched, then n x {int RID, string name, int RP, int win}
 //     5 TALK        int sender RID, byte contents type, the rest: the message
-//     6 LEFT        int RID of a player who left the game room or dropped
+//     6 LEFT        int RID of a player whose connection to the game room dropped
 //     7 SYSNOTIFY   int type, int param1
 //     8 NOTICE      string
 // A match moves both players into a game room (0x10000000 + game id) and sends each of them
@@ -128,7 +128,7 @@ namespace GameServer
 			}
 			lock (sync) {
 				Log(s, "dropped");
-				Left(s, s.Room);
+				Left(s, s.Room, true);
 				sessions.Remove(s);
 				s.Client.Close();
 			}
@@ -146,7 +146,7 @@ namespace GameServer
 					int old = s.Room;
 					s.Room = room;
 					s.Bet = -1;
-					if (old != room) Left(s, old);
+					if (old != room) Left(s, old, false);
 					s.Send(2, Body(room, (byte)1));
 					break;
 				case 3:
@@ -176,13 +176,22 @@ namespace GameServer
 			}
 		}
 
-		// Tells the others in a game room that s has left it.
-		void Left(Session s, int room)
+		// s has left a game room. A game left before its result is lost by the one who left: a
+		// dropped client reports nothing, and the one left behind reports its win without the
+		// winner's id (P1=-1 even when it is p1). Only a drop is told to the others: a client
+		// that leaves has sent its QUIT, and a second QUIT turns the other's win into the
+		// "opponent left" popup and pays it twice.
+		void Left(Session s, int room, bool dropped)
 		{
 			if (room < GameRoom)
 				return;
+			Game g = store.Games.Find(x => GameRoom + x.Id == room);
+			if (g != null && g.Winner == 0) {
+				asp.Result(g, s.Rid == g.P1 ? g.P2 : g.P1);
+				store.Save();
+			}
 			foreach (Session o in sessions)
-				if (o != s && o.Room == room)
+				if (dropped && o != s && o.Room == room)
 					o.Send(6, Body(s.Rid));
 		}
 
