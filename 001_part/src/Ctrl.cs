@@ -23,9 +23,6 @@ public class Ctrl
 	public const int PARAM_BTN_500	= 500;
 	public const int PARAM_BTN_6000	= 6000;
 
-	// Test switch that skips the wait popup and billing; stays false.
-	public static bool bKikoTest = false;
-
 	public int x, y, w, h;
 
 	public List<Ctrl> child = new List<Ctrl>();
