@@ -240,8 +240,8 @@ public class NetworkMatchTests
 		GameServer.Server server = NewServer();
 		using(Peer a = new Peer(server.Port, "devA"))
 		using(Peer b = new Peer(server.Port, "devB")) {
-			foreach(Peer p in new Peer[] { a, b }) { lock(p) p.Net.EnterRoom(1); p.Find(1500, 0); }
-			Peer.Wait(() => b.P1 != null);
+			foreach(Peer p in new Peer[] { a, b }) { lock(p) p.Net.EnterRoom(1); p.Find(1500, 0); Peer.Wait(() => p.Answers == 1); }
+			Peer.Wait(() => a.P1 != null && b.P1 != null);
 			Assert.Equal(1, a.Ask("GAME_Report.asp?N=2&R=1&P1=1").getIntArg(3));
 			Assert.Equal(0, b.Ask("GAME_Report.asp?N=2&R=1&P1=-1").getIntArg(3));
 			b.Ask("GAME_Report.asp?N=2&R=-1&P1=1&P3=1");
