@@ -1088,6 +1088,7 @@ public class CtrlSingleGame : CtrlScene
 						// are stored.
 						MainApp.getInstance.saveGameData();
 						MainApp.getInstance.saveConfiguration();
+						MainApp.getInstance.UpdateSingleState(selStage + 1);
 					}
                 }
             }

@@ -110,7 +110,7 @@ public class CtrlWorldMap : CtrlScene
 
 	/// <summary>
 	/// The script's "stage n" record: stage n pops up on the map, opened if it was locked, and
-	/// the opening is saved.
+	/// the opening is saved here and on the server.
 	/// </summary>
 	public void addPopPiece(int idx)
 	{
@@ -118,6 +118,7 @@ public class CtrlWorldMap : CtrlScene
 		{
 			DataInfo.getInstance.stageClearValue[0, idx] = 0;
 			MainApp.getInstance.saveGameData();
+			MainApp.getInstance.UpdateStage();
 		}
 		setStage(idx);
 	}

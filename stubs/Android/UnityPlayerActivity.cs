@@ -2,7 +2,8 @@
 // billing, ad and sign-in services. Each case below is one method the C# calls by name. Answers go,
 // as UnitySendMessage sends them, to the scene object "AndroidManager" on the next frame.
 // Billing answers unpaid, video ads have no ad, Google Play Games and Facebook sign in a local
-// account named after the device id with no friends, and pages the app would open are printed.
+// account (GAME_SIGNIN_ACCOUNT, else the device id) whose one Google friend is GAME_FRIEND (none
+// unless set), and pages the app would open are printed.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -17,6 +18,16 @@ public class UnityPlayerActivity
 	private int nFBState = 0;
 	private int nScoreListState = 0;
 	private int nHighScore = 0;
+
+	private static string Account
+	{
+		get { return Environment.GetEnvironmentVariable("GAME_SIGNIN_ACCOUNT") ?? SystemInfo.deviceUniqueIdentifier; }
+	}
+
+	private static string Friend
+	{
+		get { return Environment.GetEnvironmentVariable("GAME_FRIEND") ?? string.Empty; }
+	}
 
 	public object Call(string method, object[] a)
 	{
@@ -73,7 +84,7 @@ public class UnityPlayerActivity
 			return bGoogleLogin;
 		case "GP_GetGoogleMyID":
 		case "GP_GetGoogleMyName":
-			return bGoogleLogin ? SystemInfo.deviceUniqueIdentifier : string.Empty;
+			return bGoogleLogin ? Account : string.Empty;
 		case "GP_GetGoogleMyImgURL":
 			return string.Empty;
 		case "GP_ReaderBoard":
@@ -86,18 +97,26 @@ public class UnityPlayerActivity
 			Debug.Log("Share: the game's store page");
 			break;
 		case "GP_MultiInviteUser":
-			// No friend accepts: "-1" plays an ordinary match.
-			Answer("GoogleRoomCreated", "-1");
+			// The room is made with the friend; with none, "-1" plays an ordinary match.
+			Answer("GoogleRoomCreated", Friend != string.Empty ? Friend : "-1");
 			break;
 		case "GP_MultiInvitedMessage":
-		case "GP_InvitedYES":
+			// The friend's invitation is found and asked about; with none, there is no room.
+			if (Friend != string.Empty)
+			{
+				Answer("GooglePlusInvited", Friend);
+				break;
+			}
 			Answer("GoogleJoinedCancelRoom", "");
+			break;
+		case "GP_InvitedYES":
+			Answer(Friend != string.Empty ? "GoogleJoinedRoom" : "GoogleJoinedCancelRoom", Friend);
 			break;
 
 		case "FB_Login":
 			bFBLogin = true;
 			nFBState = 100;
-			Debug.Log("Facebook: signed in as " + SystemInfo.deviceUniqueIdentifier);
+			Debug.Log("Facebook: signed in as " + Account);
 			break;
 		case "FB_Logout":
 			bFBLogin = false;
@@ -113,7 +132,7 @@ public class UnityPlayerActivity
 			break;
 		case "FB_GetFacebookMyID":
 		case "FB_GetFacebookMyName":
-			return bFBLogin ? SystemInfo.deviceUniqueIdentifier : string.Empty;
+			return bFBLogin ? Account : string.Empty;
 		case "FB_SendHighScore":
 			nHighScore = (int)a[0];
 			break;
@@ -127,7 +146,7 @@ public class UnityPlayerActivity
 			{
 				return string.Empty;
 			}
-			return "{\"data\":[{\"user\":{\"id\":\"" + SystemInfo.deviceUniqueIdentifier + "\",\"name\":\"" + SystemInfo.deviceUniqueIdentifier + "\"},\"score\":" + nHighScore + "}]}";
+			return "{\"data\":[{\"user\":{\"id\":\"" + Account + "\",\"name\":\"" + Account + "\"},\"score\":" + nHighScore + "}]}";
 		case "FB_FriendCount":
 		case "FB_GetFriendScore":
 			return 0;
@@ -136,6 +155,10 @@ public class UnityPlayerActivity
 			return string.Empty;
 		case "FB_PostWall":
 			Debug.Log("Facebook wall post: " + a[0] + " | " + a[1] + " | " + a[2]);
+			if (bFBLogin)
+			{
+				Answer("FB_reward", "");
+			}
 			break;
 
 		case "showSimpleDialog":

@@ -49,7 +49,7 @@ namespace GameServer
 				case "HITACK_Update4.asp":
 				case "HITACK_Update6.asp":
 				case "HITACK_Update7.asp":
-				case "HITACK_OtherUpdate.asp": Hitack(a, page, p, r); break;
+				case "HITACK_OtherUpdate.asp": Hitack(s, a, page, p, r); break;
 				case "MAIL_LIST.asp": MailList(a, p, r); break;
 				case "GAME_Report.asp": Report(a, p, r); break;
 				case "HITACK_Rank_Result3.asp": RankList(a, false, p, r); break;
@@ -118,7 +118,7 @@ namespace GameServer
 		}
 
 		// HitackDataUpdateInfo: S1{9, Type}, S2{result; line}.
-		void Hitack(Account a, string page, Dictionary<string, string> p, StringBuilder r)
+		void Hitack(Session s, Account a, string page, Dictionary<string, string> p, StringBuilder r)
 		{
 			int type = Int(p, "Type");
 			string fid = Get(p, "FID"), param = Get(p, "Param"), line = "";
@@ -139,8 +139,9 @@ namespace GameServer
 				case 12: res = Link(a, fid, true); break;
 				case 15: res = Link(a, fid, false); break;
 				case 16:
-				case 17:	// the Google room partner: 1 and its RID when it has an account
+				case 17:	// the Google room partner: 1 and its RID when it has an account; s then waits for it only
 					Account g = fid == "" ? null : store.Accounts.Find(o => o != a && o.GoogleId == fid);
+					s.Partner = g == null ? 0 : g.Rid;
 					if (g != null) {
 						res = 1;
 						line = g.Rid.ToString();

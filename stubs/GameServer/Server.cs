@@ -146,6 +146,7 @@ namespace GameServer
 					int old = s.Room;
 					s.Room = room;
 					s.Bet = -1;
+					if (old == 1 && room != 1) s.Partner = 0;
 					if (old != room) Left(s, old, false);
 					s.Send(2, Body(room, (byte)1));
 					break;
@@ -195,8 +196,9 @@ namespace GameServer
 					o.Send(6, Body(s.Rid));
 		}
 
-		// Pairs s with another logged-in player waiting in room 1 with the same bet (for a
-		// rematch: with RID -maxRp); otherwise answers "no match" and s waits.
+		// Pairs s with another logged-in player waiting in room 1 with the same bet, partners of a
+		// Google room only with each other (for a rematch: with RID -maxRp); otherwise answers
+		// "no match" and s waits.
 		void Find(Session s, int maxRp, int bet)
 		{
 			Session o = null;
@@ -204,7 +206,7 @@ namespace GameServer
 				o = sessions.Find(x => x != s && x.Rid == -maxRp);
 			} else if (s.Account != null && s.Room == 1) {
 				s.Bet = bet;
-				o = sessions.Find(x => x.Rid != s.Rid && x.Room == 1 && x.Bet == bet && x.Account != null);
+				o = sessions.Find(x => x.Rid != s.Rid && x.Room == 1 && x.Bet == bet && x.Account != null && (s.Partner == 0 ? x.Partner == 0 : x.Rid == s.Partner && x.Partner == s.Rid));
 			}
 			if (o == null) {
 				s.Send(4, new byte[] { 0 });
@@ -226,6 +228,7 @@ namespace GameServer
 			g.P2 = b.Rid;
 			g.Bet = bet;
 			store.Games.Add(g);
+			a.Partner = b.Partner = 0;
 			Remember(a.Account, b.Rid);
 			Remember(b.Account, a.Rid);
 			Account x = a.Account, y = b.Account;

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: one client's TCP connection, the account its login bound to
-// it, its room and the bet it waits with in the matchmaking room.
+// it, its room, the bet it waits with in the matchmaking room and its Google room partner.
 using System;
 using System.Buffers.Binary;
 using System.Net.Sockets;
@@ -12,6 +12,7 @@ namespace GameServer
 		public Account Account;
 		public int Room;
 		public int Bet = -1;	// >= 0 while waiting for a match in room 1
+		public int Partner;	// the Google room partner's RID, till a match or leaving room 1
 
 		public Session(TcpClient c)
 		{

@@ -45,6 +45,8 @@ public class Harness : IDisposable
 		Environment.SetEnvironmentVariable("GAME_DEVICE_ID", DeviceId);
 		Environment.SetEnvironmentVariable("GAME_LANGUAGE", lang);
 		Environment.SetEnvironmentVariable("GAME_COUNTRY", country);
+		Environment.SetEnvironmentVariable("GAME_SIGNIN_ACCOUNT", null);
+		Environment.SetEnvironmentVariable("GAME_FRIEND", null);
 		Restart();
 	}
 

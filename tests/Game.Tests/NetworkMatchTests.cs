@@ -150,22 +150,34 @@ public class NetworkMatchTests
 		}
 	}
 
+	// Job 9: the game (devB, its friend devA) checks its invitations and accepts devA's from the
+	// popup; devA made the room. A third player searching at the same bet is paired with neither.
 	[Fact]
-	public void GoogleFriendMatchPairsTheTwoPlayers()
+	public void GoogleFriendMatchPairsTheInvitedPlayersOnly()
 	{
 		GameServer.Server server = NewServer();
-		using(Harness h = Cleared(server, "devA"))
-		using(Peer b = new Peer(server.Port, "devB")) {
+		using(Harness h = Cleared(server, "devB"))
+		using(Peer a = new Peer(server.Port, "devA"))
+		using(Peer c = new Peer(server.Port, "devC")) {
+			a.Ask("HITACK_Update2.asp?Type=15&UDID=devA&FID=devA");
+			Environment.SetEnvironmentVariable("GAME_FRIEND", "devA");
 			ToLobby(h);
-			h.Tap(500, 490);
-			Assert.True(h.Until(() => Harness.App.nPopupState == 4096, 90), "no search after the invite");
-			Assert.Equal("devA", PacketSyncInfo.getInstance.getgpid());
-			// the other player, as its client does after the same sign-in and invite
-			b.Ask("HITACK_Update2.asp?Type=15&UDID=devB&FID=devB");
-			lock(b) b.Net.EnterRoom(1);
-			b.Find(1500, 0);
+			h.Tap(300, 490);
+			Assert.True(h.Until(() => h.Shows("devA"), 90), "no invitation:\n" + h.Screen);
+			h.Step(2);
+			h.Tap(600, 410);
+			Assert.True(h.Until(() => Harness.App.nPopupState == 4096, 90), "no search after the invitation");
+			Assert.Equal(a.Rid, PacketSyncInfo.getInstance.getgpOtherRId());
+			a.Ask("HITACK_Update3.asp?Type=16&UDID=devA&FID=devB");
+			lock(c) c.Net.EnterRoom(1);
+			c.Find(1500, 0);
+			Peer.Wait(() => c.Answers == 1);
+			Assert.Null(c.P1);
+			lock(a) a.Net.EnterRoom(1);
+			a.Find(1500, 0);
 			Assert.True(h.Until(() => h.State == 24, 300), "no match");
-			Assert.Equal(b.Rid, CtrlNetworkGame.pOther.RID);
+			Assert.Equal(a.Rid, CtrlNetworkGame.pOther.RID);
+			Assert.Equal(1, c.Answers);
 		}
 		server.Stop();
 	}

@@ -73,14 +73,16 @@ public class OptionTests
 		}
 	}
 
-	// Job 19: a second device signs in to the first one's Google account (the sign-in stand-in
-	// names it after the device id), answers "load it?" with yes and gets the first one's data.
+	// Job 19: a second device signs in to the first one's Google account (GAME_SIGNIN_ACCOUNT),
+	// answers "load it?" with yes and gets the first one's data, the stage it won included.
 	// Facebook the same way, answered no: the device keeps its own account and is signed out.
 	[Fact]
 	public void SecondDeviceRestoresLinkedAccount()
 	{
 		using(Harness h1 = new Harness()) {
-			h1.ToMainMenu("First");
+			SingleGameTests.StartStage(h1);
+			SingleGameTests.Win(h1);
+			SingleGameTests.Go(h1, 970, 20, 2);
 			ToOptions(h1);
 			Tap(h1, 760, 250);
 			Tap(h1, 760, 170);
@@ -88,12 +90,11 @@ public class OptionTests
 			h1.Step(5);
 			// Issue 6: the Google sign-in from the options reaches UpdateGooglePlusLogin.
 			Assert.Equal(h1.DeviceId, Account(h1, h1.DeviceId).GoogleId);
-			DataInfo.getInstance.addElroro(300);
-			h1.Step(10);
+			long elroro = DataInfo.getInstance.getElroro();
 			int rid = MainApp.my.RID;
 			using(Harness h2 = new Harness(server: h1.Server)) {
 				h2.ToMainMenu("Second");
-				Environment.SetEnvironmentVariable("GAME_DEVICE_ID", h1.DeviceId);
+				Environment.SetEnvironmentVariable("GAME_SIGNIN_ACCOUNT", h1.DeviceId);
 				ToOptions(h2);
 				Tap(h2, 760, 170);
 				Assert.True(h2.Until(() => h2.Shows("Load account"), 60), h2.Screen);
@@ -106,8 +107,10 @@ public class OptionTests
 				h2.Step(2);
 				Tap(h2, 600, 410);
 				Assert.True(h2.Until(() => MainApp.my.RID == rid, 60));
-				Assert.Equal(300, DataInfo.getInstance.getElroro());
-				Assert.Equal("First", StageInfo.getInstance.getMyID());
+				Assert.Equal(elroro, DataInfo.getInstance.getElroro());
+				Assert.Equal("Tester", StageInfo.getInstance.getMyID());
+				Assert.Equal(3, DataInfo.getInstance.stageClearValue[0, 0]);
+				Assert.Equal(0, DataInfo.getInstance.stageClearValue[0, 1]);
 				Assert.Equal(rid, Account(h1, h2.DeviceId).Rid);
 			}
 		}

@@ -46,6 +46,21 @@ public class SingleGameTests
 		}
 	}
 
+	// Stage 1 won by Militia on lane 0, back on the map with stage 2 opened.
+	internal static void Win(Harness h)
+	{
+		for(int i = 0; i < 200 && Game.nShot == 2; i++) {
+			Collect(h);
+			h.Tap(50, 110);		// the first skill, Militia
+			h.Tap(480, 330);	// cast it on lane 0
+			h.Step(6);
+		}
+		Assert.Equal(3, Game.nShot);
+		h.Step(40);
+		Go(h, 512, 300, 55);
+		Assert.True(h.Until(() => h.Shows("sprite 32/stage_star0 96,90"), 60), "stage 2 not opened:\n" + h.Screen);
+	}
+
 	static long Elroro { get { return DataInfo.getInstance.getElroro(); } }
 
 	// Skills are equipped on the deck by drag. Stage 1 won: three stars in time, 100 elroro a
@@ -62,18 +77,9 @@ public class SingleGameTests
 			Assert.Equal(11, DataInfo.getInstance.getEquipSkillIndex(1));
 			Start(h);
 			long before = Elroro;
-			for(int i = 0; i < 200 && Game.nShot == 2; i++) {
-				Collect(h);
-				h.Tap(50, 110);		// the first skill, Militia
-				h.Tap(480, 330);	// cast it on lane 0
-				h.Step(6);
-			}
-			Assert.Equal(3, Game.nShot);
-			h.Step(40);
-			Go(h, 512, 300, 55);
+			Win(h);
 			Assert.Equal(3, DataInfo.getInstance.stageClearValue[0, 0]);
 			Assert.True(Elroro >= before + 300, "reward " + (Elroro - before));
-			Assert.True(h.Until(() => h.Shows("sprite 32/stage_star0 96,90"), 60), "stage 2 not opened:\n" + h.Screen);
 			long won = Elroro;
 			Harness.App.loadConfiguration();
 			Harness.App.loadGameData();
