@@ -1,16 +1,19 @@
 /// <summary>
-/// Terms screen (state 9362, Korea only) over the "agree" background that gameAgree draws. Its
-/// buttons hand gameAgree 73562 (show the terms) and 100 (agree: saved, then the title).
+/// Terms screen (state 9362, Korea only) over the "agree" background that gameAgree draws. The
+/// terms button checks or unchecks the agreement; the agree button hands gameAgree 73562 while
+/// it is unchecked (the "didn't agree" popup) and 100 once checked (saved, then the title).
 /// </summary>
 public class CtrlAgree : CtrlScene
 {
+	bool bCheck;
+
 	public override void prepare()
 	{
 		removeAllChild();
 		setBounds(0, 0, GameManager.ASW, GameManager.ASH);
 
 		CtrlButton btn = new CtrlButton(GameManager.cx - 260, 480, new Image2D(22, "bt_terms", true));
-		btn.setNotify(new CtrlNotify(this, 73562));
+		btn.setNotify(new CtrlNotify(this, 1));
 		addChild(btn);
 		btn = new CtrlButton(GameManager.cx + 60, 480, new Image2D(22, "bt_agree", true));
 		btn.setNotify(new CtrlNotify(this, 100));
@@ -26,10 +29,13 @@ public class CtrlAgree : CtrlScene
 	public override void onPaint()
 	{
 		base.onPaint();
+		if (bCheck) ci.draw(39, "check", GameManager.cx - 260, 480, -0.2f, false);
+		else ci.hideAll();
 
 		if (nNotificationID < 0)
 			return;
-		MainApp.getInstance.nScene = nNotificationID;
+		if (nNotificationID == 1) bCheck = !bCheck;
+		else MainApp.getInstance.nScene = bCheck ? 100 : 73562;
 		nNotificationID = -1;
 	}
 }

@@ -100,7 +100,7 @@ public class CtrlMail : CtrlScene
     {
         bShow = true;
 
-        if (list != null && list.Count > 0)
+        if (list != null)
         {
             DataInfo.strFontNameClear();
             DataInfo.strFontNameBuilder.Append(list.Count).Append("/").

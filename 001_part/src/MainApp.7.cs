@@ -883,11 +883,12 @@ public partial class MainApp : MainBase
 			// before saving.
 			DataInfo.getInstance.InitHaveSkill(false);
 			DataInfo.getInstance.addCash(def.nSKillInitPrice * -1);
+			DataInfo.getInstance.addSkillInitStone();
 			if (ctrlSkillTree != null)
 			{
 				ctrlSkillTree.UpdateCashText();
+				ctrlSkillTree.UpdateElroroText();
 			}
-			DataInfo.getInstance.addSkillInitStone();
 			getInstance.UpdateHaveSkill();
 			getInstance.UpdateNewSKill();
 			getInstance.UpdateSkillSpendMoney();

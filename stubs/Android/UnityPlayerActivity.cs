@@ -67,13 +67,13 @@ public class UnityPlayerActivity
 			}
 			break;
 		case "ShowViewFullAd":
-			Answer("SimplePopup", "53");
+			Answer("SimplePopup", PlayerPrefs.GetInt("ViewFullAd") == 0 ? "54" : "53");
 			break;
 
 		case "StartGoogle":
 		case "GooglePlusLogin":
 			bGoogleLogin = true;
-			Debug.Log("Google Play Games: signed in as " + SystemInfo.deviceUniqueIdentifier);
+			Debug.Log("Google Play Games: signed in as " + Account);
 			Answer("GooglePlusLoginSucess", "");
 			break;
 		case "GooglePlusLogout":

@@ -20,7 +20,7 @@ namespace GameServer
 		// A new account, or a reset one, starts from the client's own defaults.
 		public void Reset()
 		{
-			Rp = 1500; Lc = 0; Gold = 0; Win = 0; Lose = 0; Star = 5; Stage = 1; Invites = 0;
+			Name = ""; Rp = 1500; Lc = 0; Gold = 0; Win = 0; Lose = 0; Star = 5; Stage = 1; Invites = 0;
 			SkillSpend = 0; MaxEquip = 2; Review = 0;
 			Data = new string[] {
 				Csv(40, -1, 0, 0, 3, 7, 8, 11, 13, 21, 23, 31, 33),

@@ -109,7 +109,8 @@ public class MenuTests
 		}
 	}
 
-	// The board opens in the web view and a tap outside it closes it; the video ad answers "no ad".
+	// The board opens in the web view and a tap outside it closes it; with video ads blocked (as a
+	// new player has them) the video ad asks to unblock them, and yes turns them on and answers "no ad".
 	[Fact]
 	public void BoardAndVideoAd()
 	{
@@ -119,8 +120,13 @@ public class MenuTests
 			Assert.True(WebView.bShow);
 			Tap(h, 20, 20);
 			Assert.False(WebView.bShow);
+			Assert.Equal(0, UnityEngine.PlayerPrefs.GetInt("ViewFullAd"));
 			Tap(h, 890, 280);
+			Assert.True(h.Until(() => h.Shows("Video ads") && h.Shows("is blocked"), 30), h.Screen);
+			h.Step(2);
+			Tap(h, 600, 410);
 			Assert.True(h.Until(() => h.Shows("no more video ads"), 30), h.Screen);
+			Assert.Equal(1, UnityEngine.PlayerPrefs.GetInt("ViewFullAd"));
 			h.Step(2);
 			Tap(h, 512, 410);
 			Assert.True(h.Until(() => Harness.App.nPopupState == 0 && !h.Shows("no more video ads"), 30), h.Screen);

@@ -46,7 +46,8 @@ public class OptionTests
 		}
 	}
 
-	// Reset: the server account and the local files start again, and the game is back on the title.
+	// Reset: the server account and the local files start again, and the game is back on the title,
+	// whose tap opens the first run's name entry.
 	[Fact]
 	public void DataResetGoesBackToTitleWithFreshData()
 	{
@@ -65,7 +66,8 @@ public class OptionTests
 			h.Tap(600, 410);
 			Assert.True(h.Until(() => h.State == 1 && h.Shows("1/title"), 60), h.Screen);
 			h.Restart();
-			h.ToMainMenu();
+			h.ToMainMenu("Fresh");
+			Assert.Equal("Fresh", StageInfo.getInstance.getMyID());
 			Assert.Equal(0, Account(h, h.DeviceId).Gold);
 			Assert.Equal(0, DataInfo.getInstance.getElroro());
 			Assert.Equal(0, DataInfo.getInstance.stageClearValue[0, 0]);

@@ -36,8 +36,9 @@ public class StartTests
 		}
 	}
 
-	// Job 2: Korea shows the logo, then the terms (the terms popup), agreeing goes to the title
-	// and is kept: the next start goes from the logo straight to the title.
+	// Job 2: Korea shows the logo, then the terms: agreeing unchecked gives the "didn't agree"
+	// popup; checked, it goes to the title and is kept: the next start goes from the logo
+	// straight to the title.
 	[Fact]
 	public void KoreaLogoTermsAndAgreementKept()
 	{
@@ -45,11 +46,13 @@ public class StartTests
 			Assert.True(h.Until(() => h.State == 978 && h.Shows("sprite 22/Default"), 90));
 			Assert.True(h.Until(() => h.State == 9362 && h.Shows("bt_agree"), 150));
 			h.Step(2);
-			h.Tap(300, 500);
-			Assert.True(h.Until(() => Harness.App.nPopupState == 4096, 30));
+			h.Tap(620, 500);
+			Assert.True(h.Until(() => h.Shows("모두 동의하지 않으셨습니다.") && h.Shows("Agreement needed"), 30), h.Screen);
 			h.Step(5);
 			h.Tap(512, 420);
 			Assert.True(h.Until(() => Harness.App.nPopupState == 0 && h.Scene == 1 && Harness.App.nLastScene == 1, 30), h.State + " " + h.Scene + " " + Harness.App.nPopupState + "\n" + h.Screen);
+			h.Tap(300, 500);
+			Assert.True(h.Until(() => h.Shows("39/check"), 5), h.Screen);
 			h.Tap(620, 500);
 			Assert.True(h.Until(() => h.State == 1, 30));
 			h.Restart();
