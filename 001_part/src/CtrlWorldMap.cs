@@ -4,7 +4,8 @@ using UnityEngine;
 /// Single-player world map (state 55): the 65 stages of stageset_com0 in a 13 x 5 grid. A tap on an
 /// open stage selects it and opens the stage deck (56). The back button sends 999, the skill
 /// button 110 and the refill 120 to gameWorldMap. After a win, the scene script named by
-/// DataInfo.idxWorldmapScript runs once, a frame at a time.
+/// DataInfo.idxWorldmapScript runs once, a frame at a time, and then a player signed in to
+/// Facebook is offered to post the clear.
 /// </summary>
 public class CtrlWorldMap : CtrlScene
 {
@@ -153,6 +154,12 @@ public class CtrlWorldMap : CtrlScene
 				// Done: the script does not run again on the next visit.
 				script.release();
 				script = null;
+				// Back from a won stage: a player signed in to Facebook is offered to post it (897).
+				if (TStoreInAppManager.Instance.FB_IsLogin())
+				{
+					PacketSyncInfo.getInstance.setPreStage(DataInfo.getInstance.idxWorldmapScript - 1);
+					MainApp.getInstance.nScene = 897;
+				}
 				DataInfo.getInstance.idxWorldmapScript = 0;
 			}
 			else

@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests
 {
 	// What the Java-side and web-view stand-ins print while act runs.
-	static string Printed(Action act)
+	internal static string Printed(Action act)
 	{
 		TextWriter o = Console.Out;
 		StringWriter w = new StringWriter();

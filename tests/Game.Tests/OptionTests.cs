@@ -4,7 +4,7 @@ using Xunit;
 
 public class OptionTests
 {
-	static void ToOptions(Harness h)
+	internal static void ToOptions(Harness h)
 	{
 		h.Tap(860, 50);
 		Assert.True(h.Until(() => h.State == 3 && h.Scene == 1 && h.Shows("bt_lang_"), 60), "no options");

@@ -15,10 +15,11 @@ public class SingleGameTests
 		h.Step(10);
 	}
 
-	// Main menu → world map → stage 1's deck, its two tutorial pages turned.
-	internal static void ToDeck(Harness h)
+	// Main menu (where atMenu runs) → world map → stage 1's deck, its two tutorial pages turned.
+	internal static void ToDeck(Harness h, Action<Harness> atMenu = null)
 	{
 		h.ToMainMenu();
+		if(atMenu != null) atMenu(h);
 		Go(h, 760, 380, 55);
 		h.Step(20);
 		Go(h, 55, 125, 56);
@@ -65,12 +66,18 @@ public class SingleGameTests
 
 	// Skills are equipped on the deck by drag. Stage 1 won: three stars in time, 100 elroro a
 	// star, the stars saved, the next stage opened on the map; and the reward is in the save the
-	// game loads back.
+	// game loads back. Signed in to Facebook, the map then offers to post the clear (job 18):
+	// Post sends it and gives 5 cash, once.
 	[Fact]
 	public void StageWon()
 	{
 		using(Harness h = new Harness()) {
-			ToDeck(h);
+			ToDeck(h, m => {
+				OptionTests.ToOptions(m);
+				m.Tap(760, 170);
+				Assert.True(m.Until(() => m.Shows("Facebook_logout"), 60), m.Screen);
+				Go(m, 970, 20, 2);
+			});
 			h.Drag(180, 350, 180, 500);	// FireVolt out of the bar
 			Assert.Equal(-1, DataInfo.getInstance.getEquipSkillIndex(1));
 			h.Drag(60, 460, 180, 350);	// and back from the owned skills
@@ -80,6 +87,13 @@ public class SingleGameTests
 			Win(h);
 			Assert.Equal(3, DataInfo.getInstance.stageClearValue[0, 0]);
 			Assert.True(Elroro >= before + 300, "reward " + (Elroro - before));
+			Assert.True(h.Until(() => h.Shows("Congratulation!"), 150), h.Screen);
+			long cash = DataInfo.getInstance.getCash();
+			h.Step(2);
+			Assert.Contains("Facebook wall post:", MenuTests.Printed(() => { h.Tap(600, 410); h.Step(3); }));
+			Assert.Equal(cash + 5, DataInfo.getInstance.getCash());
+			Harness.App.FB_reward();
+			Assert.Equal(cash + 5, DataInfo.getInstance.getCash());
 			long won = Elroro;
 			Harness.App.loadConfiguration();
 			Harness.App.loadGameData();
