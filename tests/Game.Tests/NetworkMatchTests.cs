@@ -85,6 +85,14 @@ public class NetworkMatchTests
 		h.Step(10);
 	}
 
+	// The lobby's start: the search popup is up and the game waits for an opponent.
+	static void ToSearch(Harness h)
+	{
+		ToLobby(h);
+		h.Tap(740, 490);
+		Assert.True(h.Until(() => Harness.App.nPopupState == 4096, 60), "no search popup");
+	}
+
 	static GameServer.Server NewServer()
 	{
 		GameServer.Server s = new GameServer.Server(Harness.NewDir());
@@ -114,9 +122,7 @@ public class NetworkMatchTests
 		GameServer.Server server = NewServer();
 		using(Harness h = Cleared(server, "devA"))
 		using(Peer b = new Peer(server.Port, "devB")) {
-			ToLobby(h);
-			h.Tap(740, 490);
-			Assert.True(h.Until(() => Harness.App.nPopupState == 4096, 60), "no search popup");
+			ToSearch(h);
 			h.Step(30);
 			PlayToLose(b, MainApp.my.RID);
 			lock(b) b.Net.EnterRoom(1);
@@ -190,9 +196,7 @@ public class NetworkMatchTests
 		GameServer.Server server = NewServer();
 		using(Harness h = Cleared(server, "devA"))
 		using(Peer b = new Peer(server.Port, "devB")) {
-			ToLobby(h);
-			h.Tap(740, 490);
-			Assert.True(h.Until(() => Harness.App.nPopupState == 4096, 60), "no search popup");
+			ToSearch(h);
 			int rid = MainApp.my.RID;
 			PlayToLose(b, rid);
 			Action<csNetwork.typeNotify> play = b.OnTalk;
