@@ -39,8 +39,9 @@ BKAnimationList
 	
 	public void clear() 
 	{ 
-		// Leaves ToTalAniTime and nNowCount as they were, unlike the multi-frame list's clear.
+		// Resets ToTalAniTime and nNowCount along with the children.
 		foreach( BKAnimation s in this.child ) { s.destroy(); } this.child.Clear(); 
+		ToTalAniTime = 0.0f; nNowCount = 0;
 	}
 	
 
