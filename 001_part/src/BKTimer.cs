@@ -47,7 +47,7 @@ public class BKTimer
 	public int GetTime()
 	{
 		if(halt)
-			return (int)(getTick() - (initTime + (getTick() - haltTime)));
+			return haltTime;
 		else
 			return (int)(getTick() - initTime);
 	}
