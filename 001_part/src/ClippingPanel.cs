@@ -755,8 +755,9 @@ public class ClippingPanel : CustomObject
 				if( col.m_bButtonCheck)
 				{
 					
+					bool bWasPressed = col.m_bPress;
 					col.m_bPress = false;
-					if( col.inButtonRect(px - this.x , py - this.y + _yScroll) == true)
+					if( bWasPressed && col.inButtonRect(px - this.x , py - this.y + _yScroll) == true)
 					{
 						col.m_bPress = false;
 						// A release counts as a click only when it lands inside the same button's
@@ -826,7 +827,7 @@ public class ClippingPanel : CustomObject
 		//ũѰ ߿   巡ǽ  ..ڷ ؼ...  .
 		if(bGrab)
 		{
-			lx = px; lx = py;
+			lx = px; ly = py;
 			bGrab = false;
 			
 			int n = 0;
@@ -847,13 +848,13 @@ public class ClippingPanel : CustomObject
 			long tm = def.getSystemTime() - tmGrab;
 			// The sign of the grab time sets scroll direction: dragging down gives a negative
 			// power.
-			if(oy < py)
+			if(m_bYScroll ? (oy < py) : (ox < px))
 				tm = -tm;
 			
 			
-			// The distance comes from oy and ly, which are updated only by Y drags, so an X-only
-			// panel passes a vertical distance here.
-			scrlActList.Add(new _ScrlAction(2, tm, Mathf.Abs(oy-ly) ));
+			// The distance follows the panel's scroll axis, measured from the grab start to the
+			// last position.
+			scrlActList.Add(new _ScrlAction(2, tm, m_bYScroll ? Mathf.Abs(oy-ly) : Mathf.Abs(ox-lx) ));
 			
 			return true;
 		}
