@@ -597,6 +597,10 @@ public class CtrlShop : CtrlScene {
 			topbar = new Image2D(1, "bar", false);
 		}
 		
+		if (strItemCost == null) {
+			strItemCost = new StringBuilder(string.Empty);
+		}
+		
 		// Each item description must split on '/' into at least three parts, because k runs from 0
 		// to 2 without a length check.
 		string[] nTempString = new string[3];
