@@ -503,13 +503,13 @@ public class CtrlSkillTree : CtrlScene
 			{
 				if (DataInfo.getInstance.pMyEquipSkill[ m_nMySkillIndex ] != null && DataInfo.getInstance.pMyEquipSkill[ m_nMySkillIndex ].IsMaxLevel() )
 				{
-					// CulculateMaxButton disables the button, but the IsStageSkillMax check just
-					// below can enable it again.
+					// CulculateMaxButton disables the button; the IsStageSkillMax check below only
+					// runs for skills that are below max level.
 					CulculateMaxButton() ;
 				}
 				
 				
-				if (DataInfo.getInstance.pMyEquipSkill[  m_nMySkillIndex ] != null)
+				else if (DataInfo.getInstance.pMyEquipSkill[  m_nMySkillIndex ] != null)
 				{
 					if(  DataInfo.getInstance.IsStageSkillMax(DataInfo.getInstance.pMyEquipSkill[ m_nMySkillIndex ].level+1)  )
 					{
