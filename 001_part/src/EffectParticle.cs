@@ -57,6 +57,7 @@ public class EffectParticle : CustomObject
 			if(nStartDelayTime >= ps.startDelay){
 				show();
 				if(ps != null){
+					ps.Simulate(ps.startDelay, true, true);
 					ps.Play();
 				}
 			}
@@ -98,6 +99,9 @@ public class EffectParticle : CustomObject
 		}
 		else{
 			nStartDelayTime = 0;
+			if(bloop){
+				ps.loop = true;
+			}
 		}
 	}
 }

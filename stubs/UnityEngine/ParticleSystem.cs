@@ -11,6 +11,7 @@ namespace UnityEngine
 		public bool loop;
 		bool playing;
 		float startedAt;
+		float simulated;
 
 		// Seconds since the emission began (after the delay), within one duration.
 		public float time
@@ -27,7 +28,16 @@ namespace UnityEngine
 		public void Play()
 		{
 			playing = true;
-			startedAt = Time.time;
+			startedAt = Time.time - simulated;
+			simulated = 0;
+		}
+
+		// Runs the clock t seconds ahead (from the start when restart is set) and leaves the
+		// system paused; the next Play goes on from there.
+		public void Simulate(float t, bool withChildren, bool restart)
+		{
+			playing = false;
+			simulated = restart ? t : simulated + t;
 		}
 
 		public void Stop()
