@@ -123,7 +123,7 @@ public class Graphics2D
 		//z値を設定
 		setZ(Image2D.depth);
 		//描画色を変更
-		setColor(0,0,0,nAlpha);		
+		setColor((float)((c >> 16) & 0xff) / 255, (float)((c >> 8) & 0xff) / 255, (float)(c & 0xff) / 255, (float)nAlpha / 255);
 		//四角を描きます。
 		fillRect( nXpos , 0 , GameManager.ASW, GameManager.ASH);
 	}
