@@ -570,8 +570,8 @@ using System.Collections.Generic;
 		}
 		
 		/// <summary>
-		/// A release over a button records its index in DataInfo and ends there. A scroll grab ends
-		/// by queuing momentum.
+		/// A release over the button that was pressed records its index in DataInfo and ends
+		/// there. A scroll grab ends by queuing momentum.
 		/// </summary>
 		public	bool onReleased(int px, int py)
 		{
@@ -581,9 +581,10 @@ using System.Collections.Generic;
 				
 				if (c.img != null) {
 					if (c.m_bButtonCheck) {
+						bool bWasPressed = c.m_bPress;
 						c.m_bPress = false;
 						
-						if (c.inButtonRect (px - x, py - y + _yScroll)) {
+						if (bWasPressed && c.inButtonRect (px - x, py - y + _yScroll)) {
 							c.m_bPress = false;
 							DataInfo.getInstance.setMailButtonIndex (c.m_nButtonIndex);
 							return true;
@@ -593,7 +594,7 @@ using System.Collections.Generic;
 			}
 			if(bGrab) {
 				lx = px;
-				lx = py;
+				ly = py;
 				bGrab = false;
 				
 				int n = 0;
@@ -608,9 +609,9 @@ using System.Collections.Generic;
 				
 				long tm = def.getSystemTime()-tmGrab;
 				// Elapsed grab time becomes the momentum magnitude; its sign is flipped when the
-				// finger moved down.
-				if(oy < py) tm = -tm;
-				scrlActList.Add(new _ScrlAction(2, tm, Mathf.Abs(oy-ly)));
+				// finger moved down, or right when scrolling horizontally.
+				if(m_bYScroll ? oy < py : ox < px) tm = -tm;
+				scrlActList.Add(new _ScrlAction(2, tm, m_bYScroll ? Mathf.Abs(oy-ly) : Mathf.Abs(ox-px)));
 				return true;
 			}	
 			return false;
