@@ -617,7 +617,7 @@ public partial class MainApp : MainBase {
 			Graphics2D.drawCacheImage(1,"intro_1", 770.0f,390.0f);
 			introclipimg.setClipping( 0, 0, (int)introclipimg.getWidth(), (int)(introclipimg.getHeight()-nClipCount) );
 			introclipimg.draw( 770.0f, 390.0f );
-			if( nClipCount > 1 ) nClipCount-= 2;
+			if( nClipCount >= 0 ) nClipCount-= 2;
 			if( nClipCount < 0 ) {
 				nClipCount	= 0;
 				nScene		= 2;
