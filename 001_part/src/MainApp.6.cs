@@ -733,6 +733,7 @@ public partial class MainApp : MainBase
                     else
                     {
                         nCloverCount2 -= def.protectData(1);
+                        UseTurn(JOB.START_GAME, 1);
                     }
                     saveConfiguration();
                 }
