@@ -953,6 +953,7 @@ public partial class MainApp : MainBase
                         CtrlWorldMap.facebookList[nMax].nRank = nRank;
                         if (CtrlWorldMap.facebookList[nMax].strFID.CompareTo(PacketSyncInfo.getInstance.getfbid()) == 0) {
                             CtrlWorldMap.facebookList[nMax].nData = DataInfo.getInstance.getLastClearStage();
+                            aa = nMax;
                         }
                         if (strNickName.Length > 0) {
                             CtrlWorldMap.facebookList[nMax].strID = strNickName;
