@@ -255,6 +255,7 @@ public class NumberSprite
 	// 해당 깊이, 해당 위치, 해당 위치를 기점으로 하여 숫자를 출력시킵니다.
 	public int drawNumber(int num, int x, int y, float nDepth)
 	{
+		setNum(num);
 		for (int i = 0; i < maxLen; i++)
 		{
 			if (imgList[i] != null)
