@@ -25,6 +25,7 @@ public class RankData
 	public RankData(int nRank, long nD, string strID)
 	{
 		this.nRank = nRank;
+		this.nData = nD;
 		this.strID = strID;
 	}
 
