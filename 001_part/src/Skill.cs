@@ -563,7 +563,10 @@ public class Skill
 		}
 		for (int m = 0; m < 2; m++)
 		{
-			sLevelText[m].hide();
+			if (sLevelText[m] != null)
+			{
+				sLevelText[m].hide();
+			}
 		}
 		if (iconNameText != null)
 		{
@@ -2282,6 +2285,8 @@ public class Skill
 						return false;
 					}
 				}
+				sOffset /= 20;
+				sOffset = sOffset * 20 + 10;
 				for (int i = 0; i < stage.mobList.getMobNum(); i++)
 				{
 					Creature mob = stage.mobList.getMob(i);
