@@ -758,12 +758,13 @@ public class puzzleInfo
 
 
     /// <summary>
-    /// Compares the current elroro total, not m_nGoldCount, and has no AchievementInfo level
-    /// guard, so it can advance the level on each call while the total stays high.
+    /// Compares the current elroro total, not m_nGoldCount, and advances the level only once
+    /// AchievementInfo has caught up with it.
     /// </summary>
     public void CheckGoldCount()
     {
-        if (DataInfo.getInstance.getElroro() >= m_nMaxGoldCount)
+        if (DataInfo.getInstance.getElroro() >= m_nMaxGoldCount
+            && AchievementInfo.getInstance.pAchievement[9].getLevel() == m_nQuestLevel[9])
         {
             puzzleInfo.getInstance.setQuestComplete(9, true);
 
