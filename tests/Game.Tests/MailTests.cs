@@ -11,7 +11,7 @@ public class MailTests
 	}
 
 	// Two mails sent on the server: accepting each grants its gift (elroro, items) and takes it
-	// out of the box, on the server and in the list.
+	// out of the box, on the server and in the list. A release counts only on the Accept pressed.
 	[Fact]
 	public void AcceptedMailGrantsGiftAndLeavesTheBox()
 	{
@@ -23,6 +23,10 @@ public class MailTests
 			int items = DataInfo.getInstance.getHaveItem(2);
 			Tap(h, 660, 60);
 			Assert.True(h.Until(() => h.State == 60 && h.Shows("text \"gold gift\" 453,154"), 90), h.Screen);
+			// Pressed on the second mail's Accept and released on the first's: neither is taken.
+			h.Drag(748, 236, 748, 180);
+			h.Step(10);
+			Assert.True(h.Shows("gold gift") && h.Shows("stones"), h.Screen);
 			Tap(h, 748, 180);
 			Assert.True(h.Until(() => h.Scene == 1 && h.Shows("text \"stones\" 453,154") && !h.Shows("gold gift"), 90), h.Screen);
 			Tap(h, 748, 180);
