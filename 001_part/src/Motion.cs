@@ -270,8 +270,8 @@ public class Motion
 		}
 	
 		/// <summary>
-		/// Takes 0..255. Both 0 and 1 give full opacity; any other value is divided by 255 and
-		/// capped at 1.
+		/// Takes 0..255. 0 gives full opacity and 1 none, where a fade-in starts; any other value
+		/// is divided by 255 and capped at 1.
 		/// </summary>
 		public	void setAlpha(float a)
 		{
