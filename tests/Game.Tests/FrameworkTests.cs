@@ -1,5 +1,5 @@
-// Issues 2-4: the logo scene, a real button's hit test, the popups of 0.txt, server replies,
-// the data tables, the texts of each language and the save files.
+// The logo scene, a real button's hit test, the popups of 0.txt, server replies, the data
+// tables, the texts of each language and the save files.
 using System;
 using System.IO;
 using System.Reflection;
@@ -11,7 +11,7 @@ public class FrameworkTests
 {
 	static DataInfo D { get { return DataInfo.getInstance; } }
 
-	// Issue 2: the logo loads scene 1 on a tap, and by itself after 1.5 s (45 frames), not before.
+	// The logo loads scene 1 on a tap, and by itself after 1.5 s (45 frames), not before.
 	[Fact]
 	public void LogoGoesOnOnTapOrAfterItsTime()
 	{
@@ -28,7 +28,7 @@ public class FrameworkTests
 		}
 	}
 
-	// Issue 3: the main menu's shop button (64×64 at 438,30): a tap just left of it and a press
+	// The main menu's shop button (64×64 at 438,30): a tap just left of it and a press
 	// inside released just below it do nothing; a tap on its first pixel opens the shop.
 	[Fact]
 	public void MainMenuButtonHitTest()
@@ -47,7 +47,7 @@ public class FrameworkTests
 		}
 	}
 
-	// Issue 4: the deck's review question after a win (0.txt scene 650: three buttons, def's text
+	// The deck's review question after a win (0.txt scene 650: three buttons, def's text
 	// put in): a tap beside the buttons keeps it; "Later" (1) only closes it, and it comes again on
 	// the next visit; "No thanks" (0) marks the review done, saved and sent, so it comes no more.
 	// (Button 2 is MenuTests.ShareStoreAndReview.)
@@ -90,7 +90,7 @@ public class FrameworkTests
 		}
 	}
 
-	// Issue 4: the login reply of the server stand-in, read scene by scene (1: kind; 2: the
+	// The login reply of the server stand-in, read scene by scene (1: kind; 2: the
 	// account's numbers and its name line; 20: the last opponents), fills the player from the
 	// stored account. A name may begin with '#' (it once read as a scene line: no login ever).
 	[Fact]
@@ -133,7 +133,7 @@ public class FrameworkTests
 		return File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", table + ".txt"))[n].Split('\t');
 	}
 
-	// Issue 4: single-player stage 17 (stageset_com0 record 16) as the stage and its readers load
+	// Single-player stage 17 (stageset_com0 record 16) as the stage and its readers load
 	// it, and every mob record as a creature (level 2, upgraded) reads it from the Stage's lanes.
 	[Fact]
 	public void StageAndCreaturesReadTheirTables()
@@ -174,7 +174,7 @@ public class FrameworkTests
 		}
 	}
 
-	// Issue 4: the device language picks the texts (first and last of the table in each).
+	// The device language picks the texts (first and last of the table in each).
 	[Fact]
 	public void TextsInEachLanguage()
 	{
@@ -193,7 +193,7 @@ public class FrameworkTests
 		}
 	}
 
-	// Issue 4: amounts are kept protected (a multiple of the key set at start-up) and add up as
+	// Amounts are kept protected (a multiple of the key set at start-up) and add up as
 	// such; the settings file, written through def.crc, loads back under the next start's key with
 	// its language; one changed byte and it is refused, and the defaults are set instead.
 	[Fact]

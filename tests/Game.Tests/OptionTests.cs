@@ -90,7 +90,7 @@ public class OptionTests
 			Tap(h1, 760, 170);
 			Assert.True(h1.Until(() => h1.Shows("Google_logout") && h1.Shows("Facebook_logout"), 60), h1.Screen);
 			h1.Step(5);
-			// Issue 6: the Google sign-in from the options reaches UpdateGooglePlusLogin.
+			// The Google sign-in from the options reaches UpdateGooglePlusLogin.
 			Assert.Equal(h1.DeviceId, Account(h1, h1.DeviceId).GoogleId);
 			long elroro = DataInfo.getInstance.getElroro();
 			int rid = MainApp.my.RID;

@@ -95,7 +95,7 @@ public class ShopTests
 		}
 	}
 
-	// Issue 6: the billing stand-in answers unpaid, so nothing is granted, ads stay on, and input
+	// The billing stand-in answers unpaid, so nothing is granted, ads stay on, and input
 	// is released.
 	[Fact]
 	public void RealMoneyPurchaseEndsUnpaid()

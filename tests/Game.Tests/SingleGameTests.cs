@@ -1,5 +1,5 @@
-// Job 5: a single-player stage (world map 55 → stage deck 56 → battle 20), and the battle slips of
-// issue 8. Battles run in real time.
+// Job 5: a single-player stage (world map 55 → stage deck 56 → battle 20), and the slips mended
+// in battle. Battles run in real time.
 using System;
 using Xunit;
 
