@@ -1,4 +1,4 @@
-/// <summary>MainApp game states the main menu and in-game menus go to (MainApp.5.cs dispatch).</summary>
+/// <summary>MainApp game states the main menu and in-game menus go to (MainApp.StateLoop.cs dispatch).</summary>
 public enum STATE
 {
 	Friend = 3,				// options
