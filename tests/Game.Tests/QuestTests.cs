@@ -83,16 +83,22 @@ public class QuestTests
 		}
 	}
 
-	// A won trophy (state 1) claimed on the trophies tab becomes state 2, reported to the server.
+	// A won trophy (state 1) claimed on the trophies tab becomes state 2, reported to the server;
+	// a release counts only on the get button pressed.
 	[Fact]
 	public void TrophyClaimed()
 	{
 		using(Harness h = new Harness()) {
 			h.ToMainMenu();
 			TrophyInfo.getInstance.m_nComplete[0] = 1;
+			TrophyInfo.getInstance.m_nComplete[1] = 1;
 			ToQuests(h);
 			Tap(h, 860, 80);
 			Assert.True(h.Until(() => h.Shows("sprite 25/bt_get"), 30), h.Screen);
+			// Pressed on trophy 2's get and released on trophy 1's: neither is claimed.
+			h.Drag(946, 323, 946, 183);
+			h.Step(10);
+			Assert.False(h.Shows("is won"), h.Screen);
 			TapGet(h);
 			Ok(h, "Trophy 1 is won");
 			Assert.Equal(2, TrophyInfo.getInstance.m_nComplete[0]);
