@@ -1,12 +1,14 @@
 // Job 6: the skill tree (state 53), and the rules it rests on.
+using System;
 using Xunit;
 
 public class SkillTreeTests
 {
-	// Main menu → bt_skill → the skill tree.
-	internal static void ToSkillTree(Harness h)
+	// Main menu (where atMenu runs) → bt_skill → the skill tree.
+	internal static void ToSkillTree(Harness h, Action<Harness> atMenu = null)
 	{
 		h.ToMainMenu();
+		if(atMenu != null) atMenu(h);
 		SingleGameTests.Go(h, 70, 50, 53);
 		// A new player first sees two tutorial pages; each tap turns one.
 		for(int i = 0; i < 3 && h.Shows("sprite 40/t"); i++) Tap(h, 512, 300);
@@ -61,6 +63,27 @@ public class SkillTreeTests
 			Assert.True(D.IsAbleSkill(3) && D.getHaveSKill(0) == militia + 1 && D.getEquipInventory() == 3);
 			Assert.True(Equipped(3) && !Equipped(11));
 			Assert.Equal(200, D.getElroro());
+		}
+	}
+
+	// Militia at its top level (10) and every stage cleared, so no stage cap: selected in the bar,
+	// a tap on upgrade costs nothing and leaves the level.
+	[Fact]
+	public void NoUpgradePaidAtTheTopLevel()
+	{
+		using(Harness h = new Harness()) {
+			ToSkillTree(h, m => {
+				D.stageClearValue[0, 64] = 3;
+				D.haveSkill[0, 0] = (int)def.protectData(10);
+				DataInfo.equipSkill[0].nLevel = 10;
+				Harness.App.saveGameData();
+				Harness.App.loadGameData();
+			});
+			D.addElroro(1000);
+			Tap(h, 80, 125);
+			Tap(h, 850, 460);
+			Assert.Equal(1000, D.getElroro());
+			Assert.Equal(10, D.getHaveSKill(0));
 		}
 	}
 
