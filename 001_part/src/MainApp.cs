@@ -869,7 +869,7 @@ public partial class MainApp : MainBase
     /// </summary>
     private void parseFacebookInfo(TextFile src)
     {
-        int aa = 0;
+        int nMyIndex = 0;
         int nMax = 0;
         if (src.readScene(11)) {
             int nCount = src.getIntArg(0);
@@ -908,7 +908,7 @@ public partial class MainApp : MainBase
                     for (int i = 0; i < nMax; i++) {
                         if (CtrlWorldMap.facebookList[i].strFID.CompareTo(PacketSyncInfo.getInstance.getfbid()) == 0) {
                             CtrlWorldMap.facebookList[i].nData = DataInfo.getInstance.getLastClearStage();
-                            aa = i;
+                            nMyIndex = i;
                         }
                         
                         if (CtrlWorldMap.facebookList[i].strFID.CompareTo(strFID) == 0) {
@@ -917,7 +917,7 @@ public partial class MainApp : MainBase
                                 CtrlWorldMap.facebookList[i].nRank = nRank;
                                 if (CtrlWorldMap.facebookList[i].strFID.CompareTo(PacketSyncInfo.getInstance.getfbid()) == 0) {
                                     CtrlWorldMap.facebookList[i].nData = DataInfo.getInstance.getLastClearStage();
-                                    aa = i;
+                                    nMyIndex = i;
                                 }
                                 if (strNickName.Length > 0) {
                                     CtrlWorldMap.facebookList[i].strID = strNickName;
@@ -953,7 +953,7 @@ public partial class MainApp : MainBase
                         CtrlWorldMap.facebookList[nMax].nRank = nRank;
                         if (CtrlWorldMap.facebookList[nMax].strFID.CompareTo(PacketSyncInfo.getInstance.getfbid()) == 0) {
                             CtrlWorldMap.facebookList[nMax].nData = DataInfo.getInstance.getLastClearStage();
-                            aa = nMax;
+                            nMyIndex = nMax;
                         }
                         if (strNickName.Length > 0) {
                             CtrlWorldMap.facebookList[nMax].strID = strNickName;
@@ -979,8 +979,8 @@ public partial class MainApp : MainBase
         // The swap only runs for 1 to 100 entries. If the player's id was never matched, index 0
         // is swapped instead.
         if (nMax > 0 && nMax < 101) {
-            CtrlWorldMap.facebookTemp = CtrlWorldMap.facebookList[aa];
-            CtrlWorldMap.facebookList[aa] = CtrlWorldMap.facebookList[nMax - 1];
+            CtrlWorldMap.facebookTemp = CtrlWorldMap.facebookList[nMyIndex];
+            CtrlWorldMap.facebookList[nMyIndex] = CtrlWorldMap.facebookList[nMax - 1];
             CtrlWorldMap.facebookList[nMax - 1] = CtrlWorldMap.facebookTemp;
         }
         CtrlWorldMap.bShowRank = true;
