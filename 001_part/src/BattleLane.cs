@@ -5,7 +5,7 @@ public class BattleLane
     public int[] imgIdx = new int[11];
     public POS pos = new POS();
     public Timer timer;
-    public int fly;
+    public int[] fly;
     /// <summary>
     /// The two-element arrays are indexed per side.
     /// </summary>
@@ -19,7 +19,7 @@ public class BattleLane
     public BattleLane(int i)
     {
         this.type = i;
-        this.fly = 0;
+        this.fly = new int[2];
     }
     public void destroy()
     {

@@ -113,11 +113,11 @@ public class CreatureList {
 					}
 				}
 			} else if (((Creature)list [n]).ability.type == Global.ABILITY_FLY ) {
-				// lane.fly counts living fly-aura units; draw() decrements it when one dies and
-				// clears flying only once it reaches zero.
-				stage.lane[((Creature)list [n]).lane].fly++;
+				// lane.fly counts each side's living fly-aura units; allies get flying from the
+				// first one, and draw() takes it back only when that side's count reaches zero.
+				stage.lane[((Creature)list [n]).lane].fly[((Creature)list [n]).side]++;
 				for (int i=0; i<n; i++) {
-					if (list [i] != null && ((Creature)list [i]).lane == ((Creature)list [n]).lane && ((Creature)list [i]).side == ((Creature)list [n]).side && ((Creature)list [i]).type == 0) {
+					if (list [i] != null && ((Creature)list [i]).lane == ((Creature)list [n]).lane && ((Creature)list [i]).side == ((Creature)list [n]).side && ((Creature)list [i]).type == 0 && stage.lane[((Creature)list [n]).lane].fly[((Creature)list [n]).side] == 1) {
 						((Creature)list [i]).flying++;
 					}
 				}
@@ -679,10 +679,10 @@ public class CreatureList {
 								}
 							}
 						} else if (((Creature)list [i]).ability.type == Global.ABILITY_FLY) {
-							stage.lane[((Creature)list [i]).lane].fly--;
-							// Flying is only removed from allies when the last fly unit in the
-							// lane is gone. Units with index 4 keep their flying.
-							if( stage.lane[((Creature)list [i]).lane].fly <= 0 ) {
+							stage.lane[((Creature)list [i]).lane].fly[((Creature)list [i]).side]--;
+							// Flying is only removed from allies when the last fly unit of their
+							// side in the lane is gone. Units with index 4 keep their flying.
+							if( stage.lane[((Creature)list [i]).lane].fly[((Creature)list [i]).side] <= 0 ) {
 								for (int j=0; j<num; j++) {
 									if (((Creature)list [j]) != null && ((Creature)list [j]).lane == ((Creature)list [i]).lane && ((Creature)list [j]).side == ((Creature)list [i]).side && ((Creature)list [j]).index != 4 && ((Creature)list [j]).type == 0) {
 										((Creature)list [j]).flying--;

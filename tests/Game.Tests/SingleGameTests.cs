@@ -163,7 +163,8 @@ public class SingleGameTests
 
 	// Lane auras of units already in the lane are taken off again when the altar that gave them
 	// falls: the Altar of Protection's (Defender: more HP for a Militia of its side) and the
-	// Altar of Fog's (Tower shooter: less range for an enemy Militia).
+	// Altar of Fog's (Tower shooter: less range for an enemy Militia). Two Altars of Flight make
+	// an ally fly once, and it lands when both fall, though the enemy's altar stands.
 	[Fact]
 	public void LaneAurasRemovedAsAdded()
 	{
@@ -172,12 +173,16 @@ public class SingleGameTests
 			Stage st = Game.stage;
 			Creature ally = Cast(st, 0, Creature.PLAYER, -1), foe = Cast(st, 0, Creature.ENEMY, -1);
 			Creature guard = Cast(st, 22, Creature.PLAYER, 130), fog = Cast(st, 32, Creature.PLAYER, 150);
+			Creature wing = Cast(st, 29, Creature.PLAYER, 170), wing2 = Cast(st, 29, Creature.PLAYER, 190);
+			Cast(st, 29, Creature.ENEMY, 50);
 			Assert.True(ally.maxHP > ally.oriHP && foe.range < foe.oriRG, "no auras");
+			Assert.Equal(1, ally.flying);
 			h.Step(10);
-			guard.HP = fog.HP = 0;
-			Assert.True(h.Until(() => { for(int i = 0; i < st.mobList.getMobNum(); i++) if(st.mobList.getMob(i) == guard || st.mobList.getMob(i) == fog) return false; return true; }, 150), "altars still standing");
+			guard.HP = fog.HP = wing.HP = wing2.HP = 0;
+			Assert.True(h.Until(() => { for(int i = 0; i < st.mobList.getMobNum(); i++) if(st.mobList.getMob(i) == guard || st.mobList.getMob(i) == fog || st.mobList.getMob(i) == wing || st.mobList.getMob(i) == wing2) return false; return true; }, 150), "altars still standing");
 			Assert.Equal(ally.oriHP, ally.maxHP);
 			Assert.Equal(foe.oriRG, foe.range);
+			Assert.Equal(0, ally.flying);
 		}
 	}
 }
