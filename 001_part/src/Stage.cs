@@ -418,7 +418,7 @@ public class Stage {
         strLen = -1;
     }
 
-    public static int loadLevel = -1;
+    public static int loadLevel = -1, loadLevelSingle = -1;
 
     public bool IsRoomMaster() {
         return m_bRoomMaster;
@@ -426,8 +426,7 @@ public class Stage {
 
     /// <summary>
     /// Keeps one cached script per mode and reloads it only when the selected level changes;
-    /// loadLevel is shared by both modes, so switching modes on the same level reuses whichever
-    /// script was cached.
+    /// each mode keeps the level of its own script (loadLevel, loadLevelSingle).
     /// </summary>
     public static void setMissionScript(int idx, bool bSingle = false) {
         if (!bSingle) {
@@ -442,12 +441,12 @@ public class Stage {
             script.goOffset(idx);
         }
         else {
-            if (scriptSingle == null || loadLevel != DataInfo.getInstance.selLevel) {
+            if (scriptSingle == null || loadLevelSingle != DataInfo.getInstance.selLevel) {
                 DataInfo.strScriptNameClear();
                 DataInfo.strLoadScript.Append("stageset_com").Append(DataInfo.getInstance.selLevel);
                 scriptSingle = new LoadScript(DataInfo.strLoadScript.ToString());
             }
-            loadLevel = DataInfo.getInstance.selLevel;
+            loadLevelSingle = DataInfo.getInstance.selLevel;
             scriptSingle.goOffset(idx);
         }
     }
@@ -845,6 +844,7 @@ public class Stage {
                 }
             }
             else {
+                scriptSingle.getInt();
                 enemyHP[1] = enemyHP[0] = def_hp + StageInfo.getInstance.getOtherHP();
             }
 
@@ -981,6 +981,7 @@ public class Stage {
                 }
             }
             else {
+                script.getInt();
                 enemyHP[1] = enemyHP[0] = StageInfo.getInstance.getOtherHP();
             }
 
