@@ -126,6 +126,8 @@ BKAnimation
 	
 	public bool IsFinish() { return m_bFinish; }
 	
+	public void reset() { NowTime = 0; m_bFinish = false; }
+	
 	//   
 	public void destroy() 
 	{ 

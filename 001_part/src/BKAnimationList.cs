@@ -35,7 +35,7 @@ BKAnimationList
 		
 	}
 	
-	public void reset() { this.nNowCount = 0; }
+	public void reset() { this.nNowCount = 0; foreach( BKAnimation s in this.child ) { s.reset(); } }
 	
 	public void clear() 
 	{ 

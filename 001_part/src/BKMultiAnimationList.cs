@@ -51,7 +51,12 @@ BKMultiAnimationList
 		this.child.Add(child);
 	}
 	
-	public void reset() { this.nNowCount = 0; }
+	public void reset() 
+	{ 
+		this.nNowCount		= 0;  m_nNowFrameIndex = 0;
+		System.Array.Clear( m_nNowFrameCount, 0, MAX_ANIMATION_FRAME );
+		foreach( BKAnimation s in this.child ) { s.reset(); }
+	}
 	
 	public void clear() 
 	{ 
