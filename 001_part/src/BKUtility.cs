@@ -51,7 +51,7 @@ public class BKUtility {
 	private bool  m_bThinkMoveRight;	
 	
 	private int[] 	m_nTimerCount = new int[2];
-	private BKTimer[] m_Timer = new BKTimer[2];
+	private BKTimer[] m_Timer = { new BKTimer(), new BKTimer() };
 	private byte[]	m_nSecond = new byte[2];
 	
 	private BKUtility()
@@ -95,8 +95,6 @@ public class BKUtility {
 			if( bAni ) {
 				m_nSecond[i] += 10;
 			}
-			// m_Timer entries are only ever null in this class, so Reset here throws unless they
-			// are set elsewhere first.
 			m_Timer[i].Reset();	
 		}
 	}

@@ -178,6 +178,7 @@ try{
 		// The bar is 38 pixels wide at full health, so at half health it is 19 pixels wide.
 		imgHP = Image2D.createEmpty(38 * HP / maxHP,10);
 }catch{
+	throw;
 }
 	}
 

@@ -576,7 +576,8 @@ public class RMS
 	public void writeString(string strData, int nMAX)
 	{
 		byte[] data = new byte[nMAX];
-		Array.Copy(Encoding.Default.GetBytes(strData), 0, data, 0, strData.Length);
+		byte[] src = Encoding.Default.GetBytes(strData);
+		Array.Copy(src, 0, data, 0, Math.Min(src.Length, nMAX));
 		writeByteArray(data);
 	}
 

@@ -122,18 +122,18 @@ public class TrophyInfo
     }
 
     /// <summary>
-    /// Returns true as soon as any single trophy is complete, not only when all nine are.
+    /// Returns true only when all nine trophies are complete (claimed ones included).
     /// </summary>
     public bool IsWholeTrophyComplete()
     {
         for (int i = 0; i < 9; i++)
         {
-            if (m_nComplete[i] == 1)
+            if (m_nComplete[i] == 0)
             {
-                return true;
+                return false;
             }
         }
-        return false;
+        return true;
     }
 
     /// <summary>
