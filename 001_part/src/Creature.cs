@@ -58,7 +58,6 @@ public class Creature{
 	 */
 	public Creature(int idx,int laneNum,int s,Motion cache,int level,int nUpgreade)
 	{
-try{
 		bNetInLane=true;
 		bChangeMove					= false;
 		bAttackWall					= false;
@@ -177,9 +176,6 @@ try{
 
 		// The bar is 38 pixels wide at full health, so at half health it is 19 pixels wide.
 		imgHP = Image2D.createEmpty(38 * HP / maxHP,10);
-}catch{
-	throw;
-}
 	}
 
 	public void destroy(bool bQuitDestroy = false)
